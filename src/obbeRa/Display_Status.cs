@@ -1,0 +1,20 @@
+namespace obbeRa {
+    using System.Xml.Serialization;
+    
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.bookmarkservice.example/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    public enum Display_Status {
+        
+        offline,
+        
+        online,
+        
+        busy,
+        
+        leave,
+        
+        hidden,
+    }
+}

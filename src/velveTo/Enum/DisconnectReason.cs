@@ -1,0 +1,9 @@
+using System;
+
+namespace velveTo.Enum
+{
+    public enum DisconnectReason : int
+    {
+        OtherSiteLogin=1
+    }
+}
