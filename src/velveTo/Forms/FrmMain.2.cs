@@ -797,19 +797,6 @@ namespace velveTo.Forms
                     break;
             }
         }
-        /// <summary>
-        /// 将网址包装为单个命令行参数
-        /// </summary>
-        /// <param name="url"></param>
-        /// <returns></returns>
-        private static string quoteUrlArg(string url)
-        {
-            if (url == null)
-            {
-                return "";
-            }
-            return "\"" + url.Replace("\"", "%22") + "\"";
-        }
         #endregion
 
         private void mi_personSetting_Click(object sender, EventArgs e)

@@ -30,14 +30,10 @@ namespace velveTo.Forms
         private delegate void initPrivateBookmarkTabHandler();
         private delegate void refreshFriendListHandler(FriendGroup[] friendGroups);
         private delegate void refreshFriendSharedBookmarksHandler(Bookmark[] bookmarks);
-        private delegate void refreshFriendTopicsHandler(Topic[] topics);
         private delegate void updatePrivateFolderTreeHandler();
         private delegate void refreshNoteTagListHandler(PrivateNoteTag[] tags);
-        private delegate void refreshNoteListHandler(PrivateNote[] notes);
-        private delegate void refreshNoteCountHandler(int year, int month, long[] noteCount);
         private delegate void refreshRssNavTreeHandler(RssGroup[] myRssGroups, RssGroup[] pubRssGroups);
         private delegate void refreshRssListHandler(TreeNode rssNode, MemEntity.MemRss memRss);
-        private delegate void showMsgInChatFormHandler(FrmChat frmChat, obbeRa.Message msg, Boolean needAlarm);
         private delegate void setTreeNodeTextHandler(TreeNode node, String text);
         private delegate void setListViewItemTextHandler(ListViewItem item, String text);
         private delegate void setBlinkIconHandler(Boolean enable, Boolean online);
