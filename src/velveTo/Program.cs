@@ -1,0 +1,101 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using obbeRa;
+using velveTo.Enum;
+using velveTo.Forms;
+using velveTo.Helper;
+using velveTo.MemData;
+using velveTo.Public;
+
+namespace velveTo
+{
+    static class Program
+    {
+        public static FrmMain frmMain;
+        //当前登录的用户，以及本次登录的会话标识
+        public static User currentUser;
+        public static string key;
+        // Serialises the worker threads' remote calls; a Mutex may be taken again by its owner
+        // thread (keeplogin runs inside the poll thread's lock).
+        public static Mutex mutexCallRemote = new Mutex();
+        public static MessageManager _messageManager = new MessageManager();
+        public static BufferManager _bufferManager = new BufferManager();
+
+        private static DorbeVoServicesPortal _proxy;
+        private static readonly object _proxyLock = new object();
+
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Configuration.init();
+
+            FrmLogin frm = new FrmLogin();
+            if (frm.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            frmMain = new FrmMain(frm.m_isOffLineUse);
+            Application.Run(frmMain);
+        }
+
+        /// <summary>
+        /// One proxy for the whole program, so a BeginXxx and its EndXxx meet on the same object.
+        /// </summary>
+        public static DorbeVoServicesPortal getProxy()
+        {
+            if (_proxy == null)
+            {
+                lock (_proxyLock)
+                {
+                    if (_proxy == null)
+                    {
+                        _proxy = new DorbeVoServicesPortal();
+                    }
+                }
+            }
+            return _proxy;
+        }
+
+        /// <summary>
+        /// Called after a failed remote call: asks the server about this session. A login from
+        /// another place disconnects; an expired session logs in again with the same account.
+        /// </summary>
+        public static void keeplogin()
+        {
+            if (currentUser == null || frmMain == null || !frmMain.m_isUserOnline)
+            {
+                return;
+            }
+            try
+            {
+                OnlineCheck_Result r = getProxy().currentUserStatus(key);
+                Logger.log("keeplogin: " + r);
+                if (r == OnlineCheck_Result.OnLineButOtherSite)
+                {
+                    frmMain.forcedDisconnect(DisconnectReason.OtherSiteLogin);
+                }
+                else if (r == OnlineCheck_Result.OffLine)
+                {
+                    string newKey = DateTime.Now.ToFileTime().ToString();
+                    User u = getProxy().login(currentUser.name, currentUser.passwd, Configuration.getClientVersion(), Configuration.getServerVersion(), newKey);
+                    if (u != null)
+                    {
+                        key = newKey;
+                        currentUser = u;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                //网络不通时什么也不做，下次轮询再检查
+                Logger.log("keeplogin failed: " + ex.Message);
+            }
+        }
+    }
+}
