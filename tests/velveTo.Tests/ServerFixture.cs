@@ -34,6 +34,24 @@ namespace velveTo.Tests
             Configuration.serverUrl = Url;
         }
 
+        /// <summary>Registers a new user and logs in as FrmLogin does, setting Program.currentUser and key.</summary>
+        public static obbeRa.User LoginNewUser(string prefix)
+        {
+            obbeRa.User u = new obbeRa.User();
+            u.name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+            u.passwd = "secret";
+            Program.getProxy().register(u);
+            Program.key = DateTime.Now.ToFileTime().ToString() + u.name;
+            Program.currentUser = Program.getProxy().login(u.name, u.passwd, Configuration.getClientVersion(), Configuration.getServerVersion(), Program.key);
+            return Program.currentUser;
+        }
+
+        /// <summary>A private member (control, field) of a window, read by name.</summary>
+        public static T Field<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(obj);
+        }
+
         public void Dispose()
         {
             try { _server.Kill(); } catch (Exception) { }
