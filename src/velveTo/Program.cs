@@ -18,7 +18,7 @@ namespace velveTo
         public static string key;
         // Serialises the worker threads' remote calls; a Mutex may be taken again by its owner
         // thread (keeplogin runs inside the poll thread's lock).
-        public static Mutex mutexCallRemote = new Mutex();
+        public static RemoteCallMutex mutexCallRemote = new RemoteCallMutex();
         public static MessageManager _messageManager = new MessageManager();
         public static BufferManager _bufferManager = new BufferManager();
 
@@ -95,6 +95,75 @@ namespace velveTo
             {
                 //网络不通时什么也不做，下次轮询再检查
                 Logger.log("keeplogin failed: " + ex.Message);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The Mutex behind mutexCallRemote. It knows its owner, so MiscUtil.abortThread can leave a
+    /// thread in the middle of its remote calls (an abort there leaves the connection taken) until
+    /// it lets go; a WaitOne after an owner died anyway owns it instead of throwing.
+    /// </summary>
+    class RemoteCallMutex
+    {
+        private Mutex _mutex = new Mutex();
+        private Thread _owner;
+        private int _count;
+        private bool _abortOwner;
+
+        public bool WaitOne()
+        {
+            try
+            {
+                _mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+            }
+            lock (this)
+            {
+                if (_owner != Thread.CurrentThread)
+                {
+                    _owner = Thread.CurrentThread;
+                    _count = 0;
+                    _abortOwner = false;
+                }
+                _count++;
+            }
+            return true;
+        }
+
+        public void ReleaseMutex()
+        {
+            bool abort;
+            lock (this)
+            {
+                abort = --_count == 0 && _abortOwner;
+                if (_count == 0)
+                {
+                    _owner = null;
+                }
+            }
+            _mutex.ReleaseMutex();
+            if (abort)
+            {
+                Thread.CurrentThread.Abort();
+            }
+        }
+
+        /// <summary>Aborts the thread now, or when it releases the mutex if it holds it.</summary>
+        public void abort(Thread thd)
+        {
+            lock (this)
+            {
+                if (_owner == thd)
+                {
+                    _abortOwner = true;
+                }
+                else
+                {
+                    thd.Abort();
+                }
             }
         }
     }

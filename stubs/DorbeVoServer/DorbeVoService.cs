@@ -552,9 +552,10 @@ namespace DorbeVoServer
 
         public int addFriendGroup(FriendGroup group, string key)
         {
+            int uid = Uid(key);
             FriendGroup g = new FriendGroup { id = NewId(), name = group.name };
             _friendGroups.Add(g.id, g);
-            _owner[g.id] = Uid(key);
+            _owner[g.id] = uid;
             return g.id;
         }
 
@@ -658,11 +659,12 @@ namespace DorbeVoServer
         #endregion
 
         #region topics
-        /// <summary>Topics of a user created from begin to end, both included.</summary>
+        /// <summary>Topics of a user created from begin to the end day, both included (the client passes
+        /// a month's first and last day).</summary>
         public Topic[] getTopicsByTime(int uid, DateTime begin, DateTime end, string key)
         {
             Uid(key);
-            return _topics.Where(t => OwnerOf(t.Key) == uid && t.Value.create_time >= begin && t.Value.create_time <= end)
+            return _topics.Where(t => OwnerOf(t.Key) == uid && t.Value.create_time >= begin && t.Value.create_time < end.Date.AddDays(1))
                 .OrderBy(t => t.Value.create_time).Select(t => Clone(t.Value)).ToArray();
         }
 

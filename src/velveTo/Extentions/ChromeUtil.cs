@@ -19,8 +19,7 @@ namespace velveTo.Extentions
     public class ChromeUtil
     {
         /// <summary>
-        /// These counters are static and only updateData resets them. A second loadData in the same
-        /// process keeps counting from the earlier totals.
+        /// Progress counters; loadData and updateData reset them.
         /// </summary>
         private static int count_folder;
         private static int count_bookmark;
@@ -79,6 +78,8 @@ namespace velveTo.Extentions
                 throw new Exception("未找到Chrome的收藏夹文件");
             }
 
+            count_folder = 0;
+            count_bookmark = 0;
             TextReader tr = System.IO.File.OpenText(getBookmarkFilePath());
 
             ChromeBookmark chromeBookmark = null;
@@ -116,7 +117,7 @@ namespace velveTo.Extentions
                     if (childFolder == null)//内存模型中无此名文件夹,加载处理
                     {
                         PrivateFolder childData = new PrivateFolder();
-                        childData.uid = Program.currentUser.id;
+                        childData.uid = Program.currentUser == null ? 0 : Program.currentUser.id;
                         childData.name = child.name;
                         childFolder = new MemPriFolder(parentMemFolder);
                         childFolder.data = childData;
@@ -156,7 +157,7 @@ namespace velveTo.Extentions
                     if (childBookmark == null)//内存模型中无此名书签,加载处理
                     {
                         Bookmark bookmark = new Bookmark();
-                        bookmark.uid = Program.currentUser.id;
+                        bookmark.uid = Program.currentUser == null ? 0 : Program.currentUser.id;
                         bookmark.name = title;
                         bookmark.url = child.url;
                         bookmark.remark = "";
@@ -319,8 +320,6 @@ namespace velveTo.Extentions
                         }
                         else
                         {
-                            // moveBookmark keeps the node's old url. A url edit arriving through
-                            // Need_Update is not written to Chrome on this path.
                             moveBookmark(temp.Chrome_traceRoute, targetFolderPath,temp._data, bookmark_bar);
                         }
 
@@ -422,9 +421,10 @@ namespace velveTo.Extentions
             FolderOrUrl newParentFolder = getFolderFromTraceRoute(newTraceRoute, bookmark_bar);
             newTraceRoute.Add(newParentFolderName);
             
-            //targetBookmark中的Url与fid/pid均不需要改变
+            //targetBookmark中的fid/pid均不需要改变，Url可能已经改变
             newParentFolder.children.Add(oldBookmark);
-            // The bookmark keeps its id and url and takes its name from the new path. For example,
+            oldBookmark.url = bookmark.url;
+            // The bookmark keeps its id, takes the current url and its name from the new path. For example,
             // old [A, x] and new [B, y] move x from A to B and rename it y.
             oldBookmark.name = newTraceRoute[newTraceRoute.Count - 1];//新旧路径的最后一项是原书签的名称(书签名称可能已经改变),因此需要进行更新
         }

@@ -54,7 +54,7 @@ namespace velveTo.Extentions
 
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Favorites);
             // Treated as fatal; nothing is loaded when the Favorites location is unknown.
-            if (path == null)
+            if (String.IsNullOrEmpty(path))
             {
                 throw new Exception("无法获取IE收藏夹位置");
             }
@@ -94,7 +94,7 @@ namespace velveTo.Extentions
                 if (memPriSubFolder == null)
                 {
                     priSubFolder = new obbeRa.PrivateFolder();
-                    priSubFolder.uid = Program.currentUser.id;
+                    priSubFolder.uid = Program.currentUser == null ? 0 : Program.currentUser.id;
                     priSubFolder.name = subFolder.Name;
                     memPriSubFolder = new Entity.MemPriFolder(parentMemFolder);
                     memPriSubFolder.data = priSubFolder;
@@ -142,7 +142,7 @@ namespace velveTo.Extentions
                     if (memBookmark == null)
                     {
                         bookmark = new obbeRa.Bookmark();
-                        bookmark.uid = Program.currentUser.id;
+                        bookmark.uid = Program.currentUser == null ? 0 : Program.currentUser.id;
                         bookmark.name = bookmarkName;
                         tmpurl = new StringBuilder(ConstValue.MAX_URL_LENGTH);
                         // Reads the URL from the [InternetShortcut] section. If the key is
@@ -376,7 +376,7 @@ namespace velveTo.Extentions
         {
             // Wipes everything in Favorites, not only items this program created.
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Favorites);
-            if (path == null)
+            if (String.IsNullOrEmpty(path))
             {
                 throw new Exception("无法获取IE收藏夹位置");
             }

@@ -374,7 +374,7 @@ namespace velveTo.Extentions
 
         /// <summary>
         /// Children are updated before their parent. The status of one store is set for the whole
-        /// subtree, and deleted items are included.
+        /// subtree; what is deleted or marked for deletion counts as deleted there.
         /// </summary>
         public static void updateAllStatus(MemPriFolder memPriFolder, Store_ID store_id, Syn_status syn_status)
         {
@@ -382,11 +382,16 @@ namespace velveTo.Extentions
             {
                 updateAllStatus(temp, store_id, syn_status);
             }
-            memPriFolder.status[(int)store_id] = syn_status;
+            memPriFolder.status[(int)store_id] = isDeleting(memPriFolder.status[(int)store_id]) ? Syn_status.Deleted : syn_status;
             foreach (MemBookmark temp in memPriFolder.bookmarks)
             {
-                temp.status[(int)store_id] = syn_status;
+                temp.status[(int)store_id] = isDeleting(temp.status[(int)store_id]) ? Syn_status.Deleted : syn_status;
             }
+        }
+
+        private static bool isDeleting(Syn_status status)
+        {
+            return status == Syn_status.Need_Delete || status == Syn_status.Deleted;
         }
     }
 }

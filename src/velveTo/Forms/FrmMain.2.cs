@@ -279,7 +279,7 @@ namespace velveTo.Forms
                 setTreeNodeText(n,r1.name + "(...)");
                 txt_channelName.Text = r1.name;
                 Thread_loadRssData t1 = new Thread_loadRssData(n);
-                MiscUtil.startThread(m_thdSub_loadRssData, t1.run);
+                MiscUtil.startThread(ref m_thdSub_loadRssData, t1.run);
             }
             else
             {
@@ -490,7 +490,9 @@ namespace velveTo.Forms
         /// <param name="e"></param>
         private void printToolStripButton_Click(object sender, EventArgs e)
         {
-            wb_rss.ShowPrintDialog();
+            // Mono's engine-less WebBrowser has no print dialog; unhandled, it would end the window
+            try { wb_rss.ShowPrintDialog(); }
+            catch (NotImplementedException) { }
         }
         #endregion
 
@@ -563,7 +565,7 @@ namespace velveTo.Forms
                 try {
                     Program.currentUser = Program.getProxy().login(Program.currentUser.name, Program.currentUser.passwd, Configuration.getClientVersion(), Configuration.getServerVersion(), Program.key);
                 }
-                catch { }
+                catch { Program.currentUser = null; }
                 if (Program.currentUser != null)
                 {
                     setOnline();
@@ -590,9 +592,9 @@ namespace velveTo.Forms
             notifyIcon.Icon = m_IconOnline;
 
             Thread_commWithRemote t1 = new Thread_commWithRemote();
-            MiscUtil.startThread(m_thdSub_commWithRemote, t1.run);
+            MiscUtil.startThread(ref m_thdSub_commWithRemote, t1.run);
             Thread_processLocalMsg t2 = new Thread_processLocalMsg();
-            MiscUtil.startThread(m_thdSub_processLocalMsg, t2.run);
+            MiscUtil.startThread(ref m_thdSub_processLocalMsg, t2.run);
         }
         /// <summary>
         /// 被动断开连接
@@ -784,6 +786,9 @@ namespace velveTo.Forms
                     break;
                 case Browser_type.Firefox:
                     APIWrapper.WinExec(Configuration.FFExePath + " " + quoteUrlArg(bm._data.url), 5);
+                    break;
+                case Browser_type.Chrome:
+                    APIWrapper.WinExec(Configuration.chromeExePath + " " + quoteUrlArg(bm._data.url), 5);
                     break;
                 default:
                     try
@@ -991,7 +996,7 @@ namespace velveTo.Forms
 
         private void mi_shareBookmark_Click(object sender, EventArgs e)
         {
-            if (lv_bookmark.SelectedItems.Count == 0)
+            if (lv_bookmark.SelectedItems.Count == 0 || !(lv_bookmark.SelectedItems[0].Tag is MemBookmark))
             {
                 MessageBox.Show("请至少选择一个书签","提示");
                 return;
@@ -1006,6 +1011,7 @@ namespace velveTo.Forms
                         MemBookmark bm = (MemBookmark)item.Tag;
                         MemUtil.shareBookmark(bm, (int)ShareType.WithAnybody);
                         item.ImageIndex = 2;
+                        item.ForeColor = ConstValue.getObjColor(bm);
                     }
                 }
             }
@@ -1018,6 +1024,7 @@ namespace velveTo.Forms
                         MemBookmark bm = (MemBookmark)item.Tag;
                         MemUtil.shareBookmark(bm, (int)ShareType.Only_Me);
                         item.ImageIndex = 1;
+                        item.ForeColor = ConstValue.getObjColor(bm);
                     }
                 }
             }

@@ -140,7 +140,7 @@ namespace velveTo.Forms
             DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
             DateTime n = f.AddMonths(1).AddDays(-1);
             Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(m_thdSub_loadFriendTopics, rt.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
         }
 
         private void ll_preMonth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -157,7 +157,7 @@ namespace velveTo.Forms
             DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
             DateTime n = f.AddMonths(1).AddDays(-1);
             Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(m_thdSub_loadFriendTopics, rt.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
         }
 
         private void ll_nextMonth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -173,7 +173,7 @@ namespace velveTo.Forms
             DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
             DateTime n = f.AddMonths(1).AddDays(-1);
             Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(m_thdSub_loadFriendTopics, rt.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
         }
 
         private void txt_status_KeyDown(object sender, KeyEventArgs e)
@@ -212,9 +212,9 @@ namespace velveTo.Forms
             Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
             // Topics and shared bookmarks load on separate worker threads; both still take the
             // remote-call mutex one after the other.
-            MiscUtil.startThread(m_thdSub_loadFriendTopics, rt.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
             Thread_loadFriendSharedBookmarks rt2 = new Thread_loadFriendSharedBookmarks(friendInfo.friend_id);
-            MiscUtil.startThread(m_thdSub_loadFriendSharedBKs,rt2.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendSharedBKs,rt2.run);
         }
 
         private void newFriendToolStripMenuItem_Click(object sender, EventArgs e)
@@ -289,7 +289,15 @@ namespace velveTo.Forms
             }
             // The local favorites are cleared first, then every bookmark is marked Need_New for
             // IE, so the following update writes them all again.
-            IEUtil.clearAllBookmarks();
+            try
+            {
+                IEUtil.clearAllBookmarks();
+            }
+            catch (Exception ech)
+            {
+                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖IE收藏夹出错") + ": " + ech.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             MemUtil.updateAllStatus(_memPriFoldersRoot, Store_ID.IE, Syn_status.Need_New);
             btnUpdateIE.PerformClick();
         }
@@ -326,7 +334,15 @@ namespace velveTo.Forms
             {
                 return;
             }
-            ChromeUtil.clearAllBookmarks();
+            try
+            {
+                ChromeUtil.clearAllBookmarks();
+            }
+            catch (Exception ech)
+            {
+                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖Chrome收藏夹出错") + ": " + ech.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             MemUtil.updateAllStatus(_memPriFoldersRoot, Store_ID.Chrome, Syn_status.Need_New);
             btnUpdateChrome.PerformClick();
         }
@@ -493,6 +509,8 @@ namespace velveTo.Forms
         }
         private void friendDetailIToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The menu's "friend details" reloads the selected friend as a click on the details does.
+            friendInfo_Click(sender, e);
         }
         /// <summary>
         /// Registering as an app bar is what makes the shell send ABN_FULLSCREENAPP notifications

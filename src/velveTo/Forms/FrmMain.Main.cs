@@ -335,8 +335,9 @@ namespace velveTo.Forms
         }
 
         /// <summary>
-        /// A modal box that keeps the user out of the bookmarks while a store thread works on them;
-        /// the threads open it with BeginInvoke and close it with hideProcessDlg.
+        /// A box shown while a store thread works on the bookmarks, the main window disabled meanwhile;
+        /// the threads open it with BeginInvoke and close it with hideProcessDlg. It is not modal and
+        /// sits low, so the message boxes the threads show stay reachable.
         /// </summary>
         public void showProcessDlg()
         {
@@ -354,8 +355,9 @@ namespace velveTo.Forms
             dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
             dlg.ControlBox = false;
             dlg.ShowInTaskbar = false;
-            dlg.StartPosition = FormStartPosition.CenterParent;
+            dlg.StartPosition = FormStartPosition.Manual;
             dlg.ClientSize = new Size(360, 64);
+            dlg.Location = new Point(Left + (Width - dlg.Width) / 2, Bottom - dlg.Height - 40);
             lb_processInfo = new Label();
             lb_processInfo.Dock = DockStyle.Fill;
             lb_processInfo.TextAlign = ContentAlignment.MiddleCenter;
@@ -366,8 +368,8 @@ namespace velveTo.Forms
             dlg.Controls.Add(lb_processInfo);
             dlg.Controls.Add(pb);
             m_processDlg = dlg;
-            dlg.ShowDialog(this);
-            dlg.Dispose();
+            this.Enabled = false;
+            dlg.Show(this);
         }
 
         public void hideProcessDlg()
@@ -383,6 +385,7 @@ namespace velveTo.Forms
                 m_processDlg = null;
                 lb_processInfo = null;
                 dlg.Close();
+                this.Enabled = true;
             }
         }
 
@@ -432,6 +435,19 @@ namespace velveTo.Forms
             {
                 Program.frmMain.Invoke(new updatePrivateFolderTreeHandler(updatePrivateFolderTree));
                 return;
+            }
+            // What every store has deleted leaves memory here, at start and after each load or update
+            // (not while a store thread holds the tree).
+            if (Monitor.TryEnter(_memPriFoldersRoot))
+            {
+                try
+                {
+                    MemUtil.delMemObjIfNeeded();
+                }
+                finally
+                {
+                    Monitor.Exit(_memPriFoldersRoot);
+                }
             }
             TreeNode root = tv_bookmark.Nodes[0];
             object selected = tv_bookmark.SelectedNode == null ? _memPriFoldersRoot : tv_bookmark.SelectedNode.Tag;

@@ -60,7 +60,9 @@ namespace velveTo.Forms {
                         // returns to the requester. The type 2 branch below reads it from there.
                         sendMsg.content = lastMsg._msg.content;
                         try {
-                            Program.getProxy().addMessageAsync(sendMsg, Program.key);
+                            // Each async call gets its own state: the proxy refuses a state still in
+                            // use (null included), so the delete below would be lost.
+                            Program.getProxy().addMessageAsync(sendMsg, Program.key, sendMsg);
                             // The reverse friendship is added only when the user ticks the option.
                             // It completes in OnaddFriendComplete, which gets friendInfo as the
                             // async state.
@@ -91,7 +93,7 @@ namespace velveTo.Forms {
                         sendMsg.create_time = DateTime.Now;
                         sendMsg.content = lastMsg._msg.content;
                         try {
-                            Program.getProxy().addMessageAsync(sendMsg, Program.key);
+                            Program.getProxy().addMessageAsync(sendMsg, Program.key, sendMsg);
                         } catch (Exception) {
                         }
                     }
@@ -138,10 +140,9 @@ namespace velveTo.Forms {
 
                     // 向服务端添加新的关系
                     try {
-                        // The async call returns before the server answers, so newFriendInfo is
-                        // cached and shown with no server-assigned id. OnaddFriendComplete, by
-                        // contrast, sets the id first.
-                        Program.getProxy().addFriendAsync(newFriendInfo, Program.key);
+                        // The call waits for the server-assigned id, so the cached newFriendInfo
+                        // can be renamed at once, as OnaddFriendComplete does.
+                        newFriendInfo.id = Program.getProxy().addFriend(newFriendInfo, Program.key);
                         // 添加到缓冲
                         Program._bufferManager.friendInfos.Add(newFriendInfo);
                         // 添加后请刷新树
@@ -197,7 +198,7 @@ namespace velveTo.Forms {
                 try {
                     // 执行删除消息的操作,  删除服务端的缓冲数据
                     Console.WriteLine("Deleting message with id = " + lastMsg._msg.id + "...");
-                    Program.getProxy().delMessageAsync(lastMsg._msg.id, Program.key);
+                    Program.getProxy().delMessageAsync(lastMsg._msg.id, Program.key, lastMsg);
                     Console.WriteLine("done");
                     // 删除成功则先删除本地数据，再记录消息id
                     lock (Program._messageManager._msgs) {
@@ -225,8 +226,7 @@ namespace velveTo.Forms {
         /// </summary>
         private void OnaddFriendComplete(IAsyncResult result) {
             FriendInfo friendInfo = (FriendInfo)result.AsyncState;
-            // EndaddFriend returns the server-assigned id, so the cached FriendInfo has a real id,
-            // unlike the path at 116.
+            // EndaddFriend returns the server-assigned id, so the cached FriendInfo has a real id.
             friendInfo.id = Program.getProxy().EndaddFriend(result);
             // 添加到缓冲
             Program._bufferManager.friendInfos.Add(friendInfo);
@@ -308,11 +308,11 @@ namespace velveTo.Forms {
                 Thread_loadTopicsByTime thdFriendTopics = new Thread_loadTopicsByTime(fi.friend_id, beginTime, endTime);
                 // Topics and shared bookmarks load on worker threads and come back through the
                 // Invoke-based refresh methods.
-                MiscUtil.startThread(m_thdSub_loadFriendTopics, thdFriendTopics.run);
+                MiscUtil.startThread(ref m_thdSub_loadFriendTopics, thdFriendTopics.run);
 
                 // 加载共享书签
                 Thread_loadFriendSharedBookmarks loadFriendSharedBKs = new Thread_loadFriendSharedBookmarks(fi.friend_id);
-                MiscUtil.startThread(m_thdSub_loadFriendSharedBKs, loadFriendSharedBKs.run);
+                MiscUtil.startThread(ref m_thdSub_loadFriendSharedBKs, loadFriendSharedBKs.run);
             }
         }
 
@@ -331,6 +331,10 @@ namespace velveTo.Forms {
         }
 
         private void btn_newNoteTag_Click(object sender, EventArgs e) {
+            // As with notes, no tags are made in offline use (there is no user to own them).
+            if (m_isOffLineUse) {
+                return;
+            }
             FrmInputData frmGetTagName = new FrmInputData(LanguageUtil.translate("新建标签"), LanguageUtil.translate("标签名称"), null);
             if (frmGetTagName.ShowDialog(this) == DialogResult.OK) {
                 // A blank or whitespace-only name is rejected. The stored name is trimmed.
@@ -379,12 +383,16 @@ namespace velveTo.Forms {
             }
             FrmInputData frmGetTagName = new FrmInputData(LanguageUtil.translate("修改标签"), LanguageUtil.translate("标签名称"), tag.name);
             if (frmGetTagName.ShowDialog(this) == DialogResult.OK) {
-                // Unlike a new tag, the name is taken untrimmed and may be blank.
-                tag.name = frmGetTagName.m_data;
+                // As for a new tag, a blank name is refused and the stored name is trimmed.
+                if (frmGetTagName.m_data.Trim() == "") {
+                    MessageBox.Show("请输入标签名称", "提示");
+                    return;
+                }
+                tag.name = frmGetTagName.m_data.Trim();
 
                 try {
                     // The list text is updated whether or not the server call throws.
-                    Program.getProxy().updatePrivateNoteTagAsync(tag, Program.key);
+                    Program.getProxy().updatePrivateNoteTagAsync(tag, Program.key, tag);
                 } catch (Exception) {
                 }
                 lv_noteTagList.SelectedItems[0].Text = tag.name;
@@ -407,7 +415,9 @@ namespace velveTo.Forms {
                         continue;
                     }
                     try {
-                        Program.getProxy().deletePrivateNoteTagAsync(tag.id, Program.key);
+                        // Each call gets its own state object: the proxy drops a call whose state is
+                        // that of a call still outstanding (null included).
+                        Program.getProxy().deletePrivateNoteTagAsync(tag.id, Program.key, tag);
                     } catch (Exception) {
                     }
                     // Removing an item while looping over SelectedItems changes that collection
@@ -452,7 +462,7 @@ namespace velveTo.Forms {
 
         public void refreshNotesByTag(ListViewItem tagItem) {
             Thread_loadNotesByTag  loadNotesByTag= new Thread_loadNotesByTag(tagItem);
-            MiscUtil.startThread(m_thdSub_loadNotesByTag, loadNotesByTag.loading);
+            MiscUtil.startThread(ref m_thdSub_loadNotesByTag, loadNotesByTag.loading);
         }
 
         private void btn_altNote_Click(object sender, EventArgs e) {
@@ -482,7 +492,7 @@ namespace velveTo.Forms {
                     foreach (ListViewItem item in lv_noteList.SelectedItems) {
                         PrivateNote pn = (PrivateNote)item.Tag;
                         try {
-                            Program.getProxy().deletePrivateNoteAsync(pn.id, Program.key);
+                            Program.getProxy().deletePrivateNoteAsync(pn.id, Program.key, pn);
                         } catch (Exception) {
                         }
                         // As with tags, items are removed while looping over the selection.
@@ -506,6 +516,8 @@ namespace velveTo.Forms {
 
         //刷新按月份归档的记事数量列表
         public delegate void refreshNoteCountHandler(int year, int month, long[] noteCount);
+        // The year and month the count list shows; its items are read back against them.
+        private int m_noteCountYear, m_noteCountMonth;
         /// <summary>
         /// Can be called from worker threads. It re-enters itself on the UI thread through Invoke.
         /// </summary>
@@ -515,6 +527,8 @@ namespace velveTo.Forms {
                 return;
             }
             lv_noteCount.Items.Clear();     // 自动清除SelectedItem
+            m_noteCountYear = year;
+            m_noteCountMonth = month;
 
             // Exactly 12 counts are read as a year by month. Any other length is read as one month
             // by day. No month has 12 days, so the two cannot be confused.
@@ -540,7 +554,6 @@ namespace velveTo.Forms {
 
         //把记事归档到月
         private void ll_statByMonth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-            // Only the month view sets the column header here.
             lv_noteCount.Columns[0].Text = "月份";
             DateTime selectDate = this.calendar_note.SelectionStart;
             int year = selectDate.Year;
@@ -555,6 +568,7 @@ namespace velveTo.Forms {
         // 归档到日
         private void ll_statByDay_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             // 根据选择的日期进行统计
+            lv_noteCount.Columns[0].Text = "日期";
             DateTime selectDate = this.calendar_note.SelectionStart;
             int year = selectDate.Year;
             int month = this.calendar_note.SelectionStart.Month;
@@ -572,10 +586,8 @@ namespace velveTo.Forms {
             }
             // 按月
             if (lv_noteCount.Items.Count == 12) {
-                DateTime selectDate = this.calendar_note.SelectionStart;
-                int year = selectDate.Year;
-                // The item index maps back to a month, so index 0 is month 1. The year comes from
-                // the calendar, not from the item text.
+                // The item index maps back to a month, so index 0 is month 1, of the counted year.
+                int year = m_noteCountYear;
                 int month = this.lv_noteCount.SelectedItems[0].Index + 1;
                 DateTime startDate = new DateTime(year, month, 1);
                 // The end is exclusive: the range runs from day 1 of that month up to day 1 of the
@@ -583,14 +595,12 @@ namespace velveTo.Forms {
                 DateTime endDate = startDate.AddMonths(1);
 
                 Thread_loadNotesByTime loadNoteByTime = new Thread_loadNotesByTime(startDate, endDate);
-                MiscUtil.startThread(m_thdSub_loadNotesByTime, loadNoteByTime.loading);
+                MiscUtil.startThread(ref m_thdSub_loadNotesByTime, loadNoteByTime.loading);
             }  // 按日
             else if (lv_noteCount.Items.Count > 12) {
-                DateTime selectDate = this.calendar_note.SelectionStart;
-                int year = selectDate.Year;
-                int month = this.calendar_note.SelectionStart.Month;
-                // Index 0 is day 1. Year and month are read again from the calendar, so the
-                // calendar must still show the month that was counted.
+                // Index 0 is day 1 of the counted month, whatever the calendar shows now.
+                int year = m_noteCountYear;
+                int month = m_noteCountMonth;
                 int day = this.lv_noteCount.SelectedItems[0].Index + 1;
                 DateTime startDate = new DateTime(year, month, day);
                 // The range covers one day, from midnight to the next midnight, with the end
@@ -598,7 +608,7 @@ namespace velveTo.Forms {
                 DateTime endDate = startDate.AddDays(1);
 
                 Thread_loadNotesByTime loadNoteByTime = new Thread_loadNotesByTime(startDate, endDate);
-                MiscUtil.startThread(m_thdSub_loadNotesByTime, loadNoteByTime.loading);
+                MiscUtil.startThread(ref m_thdSub_loadNotesByTime, loadNoteByTime.loading);
             }
         }
 
@@ -837,7 +847,7 @@ namespace velveTo.Forms {
             // Loads the notes of a single day: from the given day up to the next day, with the end
             // exclusive.
             Thread_loadNotesByTime loadNoteByTime = new Thread_loadNotesByTime(day, day.AddDays(1));
-            MiscUtil.startThread(m_thdSub_loadNotesByTime, loadNoteByTime.loading);
+            MiscUtil.startThread(ref m_thdSub_loadNotesByTime, loadNoteByTime.loading);
         }
     }
 }

@@ -173,7 +173,7 @@ namespace velveTo.Helper
         }
 
         public delegate void ThreadDelegate();
-        static public void startThread(Thread thd_sub, ThreadDelegate thread)
+        static public void startThread(ref Thread thd_sub, ThreadDelegate thread)
         {
             abortThread(thd_sub);
             thd_sub = new Thread(new ThreadStart(thread));
@@ -185,7 +185,7 @@ namespace velveTo.Helper
         {
             if (thd_sub != null && thd_sub.IsAlive)
             {
-                thd_sub.Abort();
+                Program.mutexCallRemote.abort(thd_sub);
             }
             thd_sub = null;
         }

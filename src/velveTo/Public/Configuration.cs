@@ -185,8 +185,8 @@ namespace velveTo.Public
                 ieInstalled = true;
             }
 
-            // FFExePath and chromeExePath are set only by loadFromCfgFile, so without a config
-            // file those browsers count as not installed.
+            // FFExePath and chromeExePath come from loadFromCfgFile: the saved path, else the one
+            // found on the system.
             if (FFExePath == null)
             {
                 firefoxInstalled = false;
@@ -223,11 +223,8 @@ namespace velveTo.Public
         /// </summary>
         public static void loadFromCfgFile()
         {
+            // A missing file reads as empty, so every setting takes its default.
             FileInfo fi = getConfigFile();
-            if (fi.Exists == false)
-            {
-                return;
-            }
 
             // One buffer is reused for every key; values longer than MAX_PARA_LENGTH are cut
             // short.
@@ -373,8 +370,8 @@ namespace velveTo.Public
             APIWrapper.GetPrivateProfileString("General", "activeBrowser", null, tmp, ConstValue.MAX_PARA_LENGTH, fi.FullName);
             switch (tmp.ToString().ToLower())
             {
-                // This is read after the path checks but before init sets the installed flags for
-                // Firefox and Chrome, so those flags may still be false at this point.
+                // init sets the installed flags of Firefox and Chrome only later, so their paths
+                // are checked here.
                 case "ie":
                     if (ieInstalled == true)
                     {
@@ -386,7 +383,7 @@ namespace velveTo.Public
                     }
                     break;
                 case "firefox":
-                    if (firefoxInstalled == true)
+                    if (FFExePath != null)
                     {
                         myDefaultBrowser = Browser_type.Firefox;
                     }
@@ -396,7 +393,7 @@ namespace velveTo.Public
                     }
                     break;
                 case "chrome":
-                    if (chromeInstalled == true)
+                    if (chromeExePath != null)
                     {
                         myDefaultBrowser = Browser_type.Chrome;
                     }
@@ -461,16 +458,17 @@ namespace velveTo.Public
 
 
             APIWrapper.GetPrivateProfileString("Message", "msgSendType", null, tmp, ConstValue.MAX_PARA_LENGTH, fi.FullName);
-            // The saved value is the enum name, e.g. "Ctrl_Enter", which does not match
-            // "ctrl+enter" and falls back to Enter.
+            // The saved value is the enum name, e.g. "Ctrl_Enter".
             switch (tmp.ToString().Trim().ToLower())
             {
                 case "enter":
                     msgSendType = Msg_Send_Type.Enter;
                     break;
+                case "ctrl_enter":
                 case "ctrl+enter":
                     msgSendType = Msg_Send_Type.Ctrl_Enter;
                     break;
+                case "ctrl_s":
                 case "ctrl+s":
                     msgSendType = Msg_Send_Type.Ctrl_S;
                     break;
@@ -587,9 +585,7 @@ namespace velveTo.Public
                 System.IO.FileStream fs = f.Create();
                 fs.Close();
             }
-            // Writes to the [Interface] section, but loadFromCfgFile reads language from
-            // [General].
-            APIWrapper.WritePrivateProfileString("Interface", "language", language_name, f.FullName);
+            APIWrapper.WritePrivateProfileString("General", "language", language_name, f.FullName);
         }
     }
 }

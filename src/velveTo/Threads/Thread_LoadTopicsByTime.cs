@@ -21,7 +21,7 @@ namespace velveTo.Threads
             try
             {
                 // The range bounds come from the caller, and the end is the last day of the month
-                // at midnight.
+                // at midnight; the server counts that whole day.
                 Topic[] toReturn = Program.getProxy().getTopicsByTime(_userID, _begin, _end, Program.key);
                 Program.frmMain.refreshFriendTopics(toReturn);
             }

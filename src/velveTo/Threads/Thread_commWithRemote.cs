@@ -81,8 +81,9 @@ namespace velveTo.Threads
                       
                     for(int i=0;i<friends.Length;i++)
                     {
-                        // A friend id that appears twice makes Add throw, which ends in the catch.
-                        dict.Add(friends[i],dss[i]);
+                        // A friend id may appear twice (a friend added again before the list is
+                        // refreshed); it keeps one entry instead of failing the whole poll.
+                        dict[friends[i]] = dss[i];
                     }
 
                     Program.frmMain.updateFriendIcon(dict);

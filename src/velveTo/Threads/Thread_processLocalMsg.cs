@@ -47,8 +47,9 @@ namespace velveTo.Threads
                                     {
                                         // The server copy is deleted so the message is not
                                         // received again; a failure here is only logged and the
-                                        // local delivery still counts.
-                                        Program.getProxy().delMessageAsync(lm._msg.id, Program.key);
+                                        // local delivery still counts. Each call has its own state:
+                                        // the proxy refuses a state still in use (null included).
+                                        Program.getProxy().delMessageAsync(lm._msg.id, Program.key, lm);
                                     }
                                     catch (Exception eee)
                                     {
