@@ -22,9 +22,6 @@ namespace velveTo
         public static MessageManager _messageManager = new MessageManager();
         public static BufferManager _bufferManager = new BufferManager();
 
-        private static DorbeVoServicesPortal _proxy;
-        private static readonly object _proxyLock = new object();
-
         /// <summary>
         /// 应用程序的主入口点。
         /// </summary>
@@ -45,21 +42,12 @@ namespace velveTo
         }
 
         /// <summary>
-        /// One proxy for the whole program, so a BeginXxx and its EndXxx meet on the same object.
+        /// A new proxy for each call: one proxy refuses a second XxxAsync call while another with
+        /// the same state (the callers pass none) is outstanding. EndXxx may run on another proxy.
         /// </summary>
         public static DorbeVoServicesPortal getProxy()
         {
-            if (_proxy == null)
-            {
-                lock (_proxyLock)
-                {
-                    if (_proxy == null)
-                    {
-                        _proxy = new DorbeVoServicesPortal();
-                    }
-                }
-            }
-            return _proxy;
+            return new DorbeVoServicesPortal();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace velveTo.Tests
 {
     /// <summary>
     /// Starts the server replacement (stubs/DorbeVoServer) on a free port of 127.0.0.1 and points
-    /// Configuration.serverUrl at it before the program's proxy is first made.
+    /// Configuration.serverUrl at it.
     /// </summary>
     public class ServerFixture : IDisposable
     {

@@ -35,7 +35,6 @@ namespace velveTo.Tests
 
         public SessionTests(ServerFixture server)
         {
-            Program.getProxy();
             cfgValues = cfgFields.Select(f => f.GetValue(null)).ToArray();
             cfgPath = ((FileInfo)typeof(Configuration).GetMethod("getConfigFile", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).FullName;
             cfgBackup = File.Exists(cfgPath) ? File.ReadAllBytes(cfgPath) : null;

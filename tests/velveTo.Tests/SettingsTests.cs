@@ -28,18 +28,19 @@ namespace velveTo.Tests
         readonly object[] hotkeys = (object[])Configuration.hotkeys.Clone();
         readonly User savedUser = Program.currentUser;
         readonly string savedKey = Program.key;
-        readonly string cfgPath, langDir, tmp;
+        readonly string cfgPath, langDir, tmp, fixtureUrl;
         readonly byte[] cfgBackup;
         readonly bool langDirMade;
 
         public SettingsTests(ServerFixture server)
         {
-            Program.getProxy();   // the shared proxy keeps the fixture's URL whatever serverUrl becomes here
+            fixtureUrl = server.Url;
             cfgValues = cfgFields.Select(f => f.GetValue(null)).ToArray();
             cfgPath = ((FileInfo)typeof(Configuration).GetMethod("getConfigFile", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).FullName;
             cfgBackup = File.Exists(cfgPath) ? File.ReadAllBytes(cfgPath) : null;
             File.Delete(cfgPath);
             Configuration.init();   // as the program's start does, here without a config file
+            Configuration.serverUrl = fixtureUrl;
             langDir = Path.Combine(Application.StartupPath, "Languages");
             langDirMade = !Directory.Exists(langDir);
             Directory.CreateDirectory(langDir);
@@ -191,6 +192,7 @@ namespace velveTo.Tests
             Assert.Equal(new[] { false, true, true }, new[] { Configuration.autoLoadIE, Configuration.autoLoadFF, Configuration.autoLoadRemote });
             Assert.Equal(Msg_Send_Type.Ctrl_Enter, Configuration.msgSendType);
             Assert.Equal("http://127.0.0.1:9/", Configuration.serverUrl);
+            Configuration.serverUrl = fixtureUrl;
             Assert.False(Configuration.useHotKey);
             Assert.Equal("English", Configuration.language);
             Assert.Equal(Program.currentUser.name, Configuration.lastUser);

@@ -115,8 +115,8 @@ namespace velveTo.Forms
             try
             {
                 // The message is still added to the history below, whether or not this call
-                // throws. The message is the call's own state (the proxy refuses a state in use).
-                Program.getProxy().addMessageAsync(msg, Program.key, msg);
+                // throws.
+                Program.getProxy().addMessageAsync(msg, Program.key);
             }
             catch (Exception)
             {

@@ -102,7 +102,7 @@ namespace velveTo.Forms
             msg.content = txt_request.Text.Trim() + "|" + group.id;
             try
             {
-                Program.getProxy().addMessageAsync(msg, Program.key, msg);
+                Program.getProxy().addMessageAsync(msg, Program.key);
             }
             catch (Exception ex)
             {

@@ -60,9 +60,7 @@ namespace velveTo.Forms {
                         // returns to the requester. The type 2 branch below reads it from there.
                         sendMsg.content = lastMsg._msg.content;
                         try {
-                            // Each async call gets its own state: the proxy refuses a state still in
-                            // use (null included), so the delete below would be lost.
-                            Program.getProxy().addMessageAsync(sendMsg, Program.key, sendMsg);
+                            Program.getProxy().addMessageAsync(sendMsg, Program.key);
                             // The reverse friendship is added only when the user ticks the option.
                             // It completes in OnaddFriendComplete, which gets friendInfo as the
                             // async state.
@@ -93,7 +91,7 @@ namespace velveTo.Forms {
                         sendMsg.create_time = DateTime.Now;
                         sendMsg.content = lastMsg._msg.content;
                         try {
-                            Program.getProxy().addMessageAsync(sendMsg, Program.key, sendMsg);
+                            Program.getProxy().addMessageAsync(sendMsg, Program.key);
                         } catch (Exception) {
                         }
                     }
@@ -198,7 +196,7 @@ namespace velveTo.Forms {
                 try {
                     // 执行删除消息的操作,  删除服务端的缓冲数据
                     Console.WriteLine("Deleting message with id = " + lastMsg._msg.id + "...");
-                    Program.getProxy().delMessageAsync(lastMsg._msg.id, Program.key, lastMsg);
+                    Program.getProxy().delMessageAsync(lastMsg._msg.id, Program.key);
                     Console.WriteLine("done");
                     // 删除成功则先删除本地数据，再记录消息id
                     lock (Program._messageManager._msgs) {
@@ -392,7 +390,7 @@ namespace velveTo.Forms {
 
                 try {
                     // The list text is updated whether or not the server call throws.
-                    Program.getProxy().updatePrivateNoteTagAsync(tag, Program.key, tag);
+                    Program.getProxy().updatePrivateNoteTagAsync(tag, Program.key);
                 } catch (Exception) {
                 }
                 lv_noteTagList.SelectedItems[0].Text = tag.name;
@@ -415,9 +413,7 @@ namespace velveTo.Forms {
                         continue;
                     }
                     try {
-                        // Each call gets its own state object: the proxy drops a call whose state is
-                        // that of a call still outstanding (null included).
-                        Program.getProxy().deletePrivateNoteTagAsync(tag.id, Program.key, tag);
+                        Program.getProxy().deletePrivateNoteTagAsync(tag.id, Program.key);
                     } catch (Exception) {
                     }
                     // Removing an item while looping over SelectedItems changes that collection
@@ -492,7 +488,7 @@ namespace velveTo.Forms {
                     foreach (ListViewItem item in lv_noteList.SelectedItems) {
                         PrivateNote pn = (PrivateNote)item.Tag;
                         try {
-                            Program.getProxy().deletePrivateNoteAsync(pn.id, Program.key, pn);
+                            Program.getProxy().deletePrivateNoteAsync(pn.id, Program.key);
                         } catch (Exception) {
                         }
                         // As with tags, items are removed while looping over the selection.

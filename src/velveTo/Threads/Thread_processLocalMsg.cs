@@ -47,9 +47,8 @@ namespace velveTo.Threads
                                     {
                                         // The server copy is deleted so the message is not
                                         // received again; a failure here is only logged and the
-                                        // local delivery still counts. Each call has its own state:
-                                        // the proxy refuses a state still in use (null included).
-                                        Program.getProxy().delMessageAsync(lm._msg.id, Program.key, lm);
+                                        // local delivery still counts.
+                                        Program.getProxy().delMessageAsync(lm._msg.id, Program.key);
                                     }
                                     catch (Exception eee)
                                     {
