@@ -49,16 +49,6 @@ namespace velveTo.Tests
             public void Dispose() { _t.Dispose(); }
         }
 
-        static void pumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         static object call(object o, string method, params object[] args)
         {
             return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
@@ -114,7 +104,7 @@ namespace velveTo.Tests
             FrmMain frm = showMain();
             try
             {
-                pumpUntil(() => tree(frm).Nodes.Count == 2 && blinking(frm));
+                ServerFixture.PumpUntil(() => tree(frm).Nodes.Count == 2 && blinking(frm));
                 Assert.True(blinking(frm));
                 string shown = null;
                 using (new Answerer(f =>
@@ -132,7 +122,7 @@ namespace velveTo.Tests
                     trayDoubleClick(frm);
                 }
                 Assert.Equal("hi|there", shown);
-                pumpUntil(() => friendNode(frm, t.id) != null && messagesOf(Program.key).Length == 0);
+                ServerFixture.PumpUntil(() => friendNode(frm, t.id) != null && messagesOf(Program.key).Length == 0);
                 Assert.Same(tree(frm).Nodes[1], friendNode(frm, t.id).Parent);
                 // The request is gone from the server; the answer reached T with the content unchanged.
                 Assert.Empty(messagesOf(Program.key));
@@ -151,14 +141,14 @@ namespace velveTo.Tests
                 {
                     ServerFixture.Field<Button>(find, "btn_send").PerformClick();
                 }
-                pumpUntil(() => messagesOf(kU).Length == 1);
+                ServerFixture.PumpUntil(() => messagesOf(kU).Length == 1);
                 Message request = messagesOf(kU).Single();
                 Assert.Equal(1, request.type);
                 Assert.Equal("我是" + r.name + "|" + g2, request.content);
 
                 // U accepts: the answer brings the group id back and the friend goes into that group.
                 send(kU, r.id, 2, request.content);
-                pumpUntil(() => Program._messageManager._msgs.Count == 1);
+                ServerFixture.PumpUntil(() => Program._messageManager._msgs.Count == 1);
                 Answerer boxes = new Answerer(null);
                 using (boxes)
                 {
@@ -183,7 +173,7 @@ namespace velveTo.Tests
                 }
                 Assert.Equal("Uri", un.Text);
                 Func<string> remark = () => p.getFriendGroups(Program.key).SelectMany(g => g.friends).Single(f => f.friend_id == u.id).remark;
-                pumpUntil(() => remark() == "Uri");
+                ServerFixture.PumpUntil(() => remark() == "Uri");
                 Assert.Equal("Uri", remark());
             }
             finally
@@ -218,13 +208,13 @@ namespace velveTo.Tests
             string dir = Path.Combine(Path.GetTempPath(), "friends_" + Guid.NewGuid().ToString("N"));
             try
             {
-                pumpUntil(() => friendNode(frm, o.id) != null);
+                ServerFixture.PumpUntil(() => friendNode(frm, o.id) != null);
                 // A friend listed twice (added again before a refresh) must not stop the status poll.
                 Program._bufferManager.friendInfos.Add((FriendInfo)friendNode(frm, f.id).Tag);
                 DateTime passed = DateTime.Now.AddMilliseconds(ConstValue.CommReomte_Interval + 500);
-                pumpUntil(() => DateTime.Now > passed);
+                ServerFixture.PumpUntil(() => DateTime.Now > passed);
                 friendNode(frm, f.id).ImageIndex = 2;
-                pumpUntil(() => friendNode(frm, f.id).ImageIndex == 1);
+                ServerFixture.PumpUntil(() => friendNode(frm, f.id).ImageIndex == 1);
                 Assert.Equal(1, friendNode(frm, f.id).ImageIndex);
                 Assert.Equal(2, friendNode(frm, o.id).ImageIndex);
 
@@ -234,20 +224,20 @@ namespace velveTo.Tests
                 ListView topics = ServerFixture.Field<ListView>(frm, "lv_friendTopics");
                 ListView shared = ServerFixture.Field<ListView>(frm, "lv_friendSharedBookmark");
                 Func<string> topicTexts = () => string.Join(",", topics.Items.Cast<ListViewItem>().Select(i => i.Text));
-                pumpUntil(() => topicTexts() == "first day,last day" && shared.Items.Count == 1);
+                ServerFixture.PumpUntil(() => topicTexts() == "first day,last day" && shared.Items.Count == 1);
                 Assert.Equal("first day,last day", topicTexts());
                 Assert.Equal("shared", shared.Items[0].Text);
 
                 call(frm, "ll_preMonth_LinkClicked", null, null);
-                pumpUntil(() => topicTexts() == "previous");
+                ServerFixture.PumpUntil(() => topicTexts() == "previous");
                 Assert.Equal("previous", topicTexts());
                 call(frm, "ll_nextMonth_LinkClicked", null, null);
-                pumpUntil(() => topicTexts() == "first day,last day");
+                ServerFixture.PumpUntil(() => topicTexts() == "first day,last day");
                 call(frm, "ll_nextMonth_LinkClicked", null, null);
-                pumpUntil(() => topicTexts() == "next");
+                ServerFixture.PumpUntil(() => topicTexts() == "next");
                 Assert.Equal("next", topicTexts());
                 call(frm, "ll_currentMonth_LinkClicked", null, null);
-                pumpUntil(() => topicTexts() == "first day,last day");
+                ServerFixture.PumpUntil(() => topicTexts() == "first day,last day");
                 Assert.Equal("first day,last day", topicTexts());
 
                 // The details menu item loads the selected friend again.
@@ -264,7 +254,7 @@ namespace velveTo.Tests
                 Configuration.FFExePath = browserExe;
                 shared.Items[0].Selected = true;
                 call(frm, "lv_friendSharedBookmark_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
-                pumpUntil(() => File.Exists(opened) && File.ReadAllText(opened).Trim() != "");
+                ServerFixture.PumpUntil(() => File.Exists(opened) && File.ReadAllText(opened).Trim() != "");
                 Assert.Equal("http://example.com/shared", File.ReadAllText(opened).Trim());
             }
             finally
@@ -292,7 +282,7 @@ namespace velveTo.Tests
             FrmMain frm = showMain();
             try
             {
-                pumpUntil(() => friendNode(frm, t.id) != null);
+                ServerFixture.PumpUntil(() => friendNode(frm, t.id) != null);
                 tree(frm).SelectedNode = friendNode(frm, t.id);
                 call(frm, "sendMessageSToolStripMenuItem_Click", null, EventArgs.Empty);
                 FrmChat chat = frm.findChatForm(t.id);
@@ -327,13 +317,13 @@ namespace velveTo.Tests
                 txt.Text = "three";
                 chat.lastSendTime = DateTime.Now.AddSeconds(-2);
                 key(Keys.Control | Keys.S);
-                pumpUntil(() => messagesOf(kT).Length == 3);
+                ServerFixture.PumpUntil(() => messagesOf(kT).Length == 3);
                 Assert.Equal(new[] { "one", "two", "three" }, messagesOf(kT).Select(m => m.content));
                 Assert.All(messagesOf(kT), m => Assert.Equal(4, m.type));
 
                 // An incoming message reaches the open window and leaves the server.
                 send(kT, r.id, 4, "hello R");
-                pumpUntil(() => chat.txt_history.Text.Contains("hello R") && messagesOf(Program.key).Length == 1);
+                ServerFixture.PumpUntil(() => chat.txt_history.Text.Contains("hello R") && messagesOf(Program.key).Length == 1);
                 Assert.Contains("hello R", chat.txt_history.Text);
                 Assert.Equal("old", messagesOf(Program.key).Single().content);
 
@@ -341,7 +331,7 @@ namespace velveTo.Tests
                 chat.Close();
                 Assert.Null(frm.findChatForm(t.id));
                 send(kT, r.id, 4, "are you there");
-                pumpUntil(() => Program._messageManager._msgs.Count == 1 && blinking(frm));
+                ServerFixture.PumpUntil(() => Program._messageManager._msgs.Count == 1 && blinking(frm));
                 System.Threading.Thread.Sleep(ConstValue.CommReomte_Interval * 2);
                 Application.DoEvents();
                 Assert.Equal("are you there", Program._messageManager._msgs.Single()._msg.content);
@@ -353,7 +343,7 @@ namespace velveTo.Tests
 
                 // A system message is shown in a box.
                 send(kT, r.id, 0, "maintenance tonight");
-                pumpUntil(() => Program._messageManager._msgs.Count == 1);
+                ServerFixture.PumpUntil(() => Program._messageManager._msgs.Count == 1);
                 boxes = new Answerer(null);
                 using (boxes)
                 {

@@ -12,16 +12,6 @@ namespace velveTo.Tests
     {
         public MainWindowTests(ServerFixture server) { }
 
-        static void pumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void MainWindowIsBuiltAndItsFirstLoadsRun()
         {
@@ -36,7 +26,7 @@ namespace velveTo.Tests
             frm.Show();
             try
             {
-                pumpUntil(() => ServerFixture.Field<ListView>(frm, "lv_noteList").Items.Count > 0 && ServerFixture.Field<TreeView>(frm, "tv_rss").Nodes.Count == 2 && frm.m_isUserOnline);
+                ServerFixture.PumpUntil(() => ServerFixture.Field<ListView>(frm, "lv_noteList").Items.Count > 0 && ServerFixture.Field<TreeView>(frm, "tv_rss").Nodes.Count == 2 && frm.m_isUserOnline);
                 Assert.Equal(4, ServerFixture.Field<TabControl>(frm, "tabControl_main").TabPages.Count);
                 Assert.Equal("today's note", ServerFixture.Field<ListView>(frm, "lv_noteList").Items[0].Text);
                 Assert.Equal(ConstValue.allNoteWithoutTag, ServerFixture.Field<ListView>(frm, "lv_noteTagList").Items[0].Text);

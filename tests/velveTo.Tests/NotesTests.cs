@@ -21,12 +21,7 @@ namespace velveTo.Tests
 
         static void pumpUntil(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            ServerFixture.PumpUntil(done);
             Assert.True(done(), "timed out");
         }
 

@@ -19,16 +19,6 @@ namespace velveTo.Tests
     {
         public RssTests(ServerFixture server) { }
 
-        static void pumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         /// <summary>Writes an RSS 2.0 file with the given item titles (first = newest) and returns its file:// url.</summary>
         static string writeFeed(string path, params string[] titles)
         {
@@ -99,19 +89,19 @@ namespace velveTo.Tests
             {
                 TreeView tv = ServerFixture.Field<TreeView>(frm, "tv_rss");
                 ListView lv = ServerFixture.Field<ListView>(frm, "lv_rss");
-                pumpUntil(() => tv.Nodes.Count == 2 && tv.Nodes[0].Nodes.Count == 1 && tv.Nodes[1].Nodes.Count > 0);
+                ServerFixture.PumpUntil(() => tv.Nodes.Count == 2 && tv.Nodes[0].Nodes.Count == 1 && tv.Nodes[1].Nodes.Count > 0);
                 TreeNode node = tv.Nodes[0].Nodes[0].Nodes[0];
                 Assert.Equal("local", node.Text);
 
                 ServerFixture.Field<TabControl>(frm, "tabControl_main").SelectedTab = ServerFixture.Field<TabPage>(frm, "tabPage_rss");
                 Application.DoEvents();
                 tv.SelectedNode = node;
-                pumpUntil(() => lv.Items.Count == 3 && node.Text == "local(3)");
+                ServerFixture.PumpUntil(() => lv.Items.Count == 3 && node.Text == "local(3)");
                 Assert.Equal(new[] { "third", "second", "first" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
                 Assert.Equal("local(3)", node.Text);
 
                 lv.Items[1].Selected = true;
-                pumpUntil(() => lv.Items[1].ImageIndex == 12);
+                ServerFixture.PumpUntil(() => lv.Items[1].ImageIndex == 12);
                 MemRss saved = new MemRss(r.id);
                 saved.loadFromLocal();
                 XmlNodeList items = saved._xmldoc.DocumentElement.SelectNodes("item");
@@ -154,7 +144,7 @@ namespace velveTo.Tests
             try
             {
                 TreeView tv = ServerFixture.Field<TreeView>(frm, "tv_rss");
-                pumpUntil(() => tv.Nodes.Count == 2 && tv.Nodes[0].Nodes.Count == 1 && tv.Nodes[1].Nodes.Count > 0);
+                ServerFixture.PumpUntil(() => tv.Nodes.Count == 2 && tv.Nodes[0].Nodes.Count == 1 && tv.Nodes[1].Nodes.Count > 0);
                 TreeNode own = tv.Nodes[0].Nodes[0];
                 TreeNode pub = tv.Nodes[1].Nodes[0].Nodes[0];
 
@@ -180,7 +170,7 @@ namespace velveTo.Tests
                 ServerFixture.Field<ToolStripMenuItem>(frm, "mi_deleteRssOrGroup").PerformClick();
                 Assert.False(File.Exists(localFile));
                 Assert.Single(own.Nodes);
-                pumpUntil(() => Program.getProxy().getRssGroupsOfCurrentUser(Program.key)[0].channels.Length == 1);
+                ServerFixture.PumpUntil(() => Program.getProxy().getRssGroupsOfCurrentUser(Program.key)[0].channels.Length == 1);
                 Assert.Equal(((Rss)pub.Tag).url, Program.getProxy().getRssGroupsOfCurrentUser(Program.key)[0].channels[0].url);
             }
             finally

@@ -46,6 +46,17 @@ namespace velveTo.Tests
             return Program.currentUser;
         }
 
+        /// <summary>Runs the window messages until done() holds, or the time is up.</summary>
+        public static void PumpUntil(Func<bool> done, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         /// <summary>A private member (control, field) of a window, read by name.</summary>
         public static T Field<T>(object obj, string name)
         {

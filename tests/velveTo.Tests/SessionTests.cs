@@ -78,16 +78,6 @@ namespace velveTo.Tests
             SynchronizationContext.SetSynchronizationContext(savedContext);
         }
 
-        static void pumpUntil(Func<bool> done, int seconds = 20)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         static T F<T>(object o, string name) { return ServerFixture.Field<T>(o, name); }
 
         static void call(object o, string handler)
@@ -121,7 +111,7 @@ namespace velveTo.Tests
             FrmMain frm = new FrmMain(false);
             Program.frmMain = frm;
             frm.Show();
-            pumpUntil(() => frm.m_isUserOnline);
+            ServerFixture.PumpUntil(() => frm.m_isUserOnline);
             return frm;
         }
 
@@ -135,7 +125,7 @@ namespace velveTo.Tests
             login.txtUserName.Text = u.name;
             login.txtPassword.Text = "wrong";
             login.btnOK.PerformClick();
-            pumpUntil(() => boxes.Count == 1);
+            ServerFixture.PumpUntil(() => boxes.Count == 1);
             Assert.Equal("登录失败：用户名或密码错误", boxes.Single());
             Assert.NotEqual(DialogResult.OK, login.DialogResult);
             Assert.Null(Program.currentUser);
@@ -181,7 +171,7 @@ namespace velveTo.Tests
             FrmLogin login = new FrmLogin();
             login.Show();
             F<Button>(login, "btnRegister").PerformClick();
-            pumpUntil(() => login.DialogResult == DialogResult.OK);
+            ServerFixture.PumpUntil(() => login.DialogResult == DialogResult.OK);
 
             Assert.Equal(new[] {
                 "请输入你想要注册的账号。",
@@ -225,7 +215,7 @@ namespace velveTo.Tests
                 Assert.Equal(new[] { "修改密码失败：原密码错误", "密码修改成功。" }, boxes);
                 Assert.Equal("XXMark - Nick Name(at lunch)", frm.Text);
                 Assert.Equal("at lunch", frm.txt_status.Text);
-                pumpUntil(() => Program.getProxy().getUserByName(u.name).nick == "Nick Name");
+                ServerFixture.PumpUntil(() => Program.getProxy().getUserByName(u.name).nick == "Nick Name");
                 User saved = Program.getProxy().getUserByName(u.name);
                 Assert.Equal(new[] { "Nick Name", "n@x.y", "at lunch" }, new[] { saved.nick, saved.email, saved.status });
             }
@@ -263,36 +253,36 @@ namespace velveTo.Tests
                 m.type = 4;
                 m.content = "hello";
                 Program.getProxy().addMessage(m, otherKey);
-                pumpUntil(() => Program._messageManager._msgs.Any(l => l._msg.content == "hello" && l._msg.sender_id == other.id));
+                ServerFixture.PumpUntil(() => Program._messageManager._msgs.Any(l => l._msg.content == "hello" && l._msg.sender_id == other.id));
                 Assert.Single(Program._messageManager._msgs, l => l._msg.content == "hello" && l._msg.sender_id == other.id);
 
                 // 2. a session the server no longer knows: keeplogin logs in again
                 Program.key = "expired";
-                pumpUntil(() => Program.key != "expired");
+                ServerFixture.PumpUntil(() => Program.key != "expired");
                 Assert.Equal(OnlineCheck_Result.OnLine, Program.getProxy().currentUserStatus(Program.key));
 
                 // 3. the same user logs in elsewhere: relogin window, back online with one poll
                 string key = Program.key;
                 Program.getProxy().login(u.name, "secret", Configuration.getClientVersion(), Configuration.getServerVersion(), "elsewhere" + Guid.NewGuid().ToString("N"));
-                pumpUntil(() => relogins == 1 && frm.m_isUserOnline);
+                ServerFixture.PumpUntil(() => relogins == 1 && frm.m_isUserOnline);
                 Assert.Equal(1, relogins);
                 Assert.True(frm.m_isUserOnline);
                 Assert.NotEqual(key, Program.key);
                 Assert.Equal(OnlineCheck_Result.OnLine, Program.getProxy().currentUserStatus(Program.key));
                 Thread poll2 = F<Thread>(frm, "m_thdSub_commWithRemote");
-                pumpUntil(() => !poll.IsAlive, 5);
+                ServerFixture.PumpUntil(() => !poll.IsAlive, 5);
                 Assert.False(poll.IsAlive);
                 Assert.True(poll2.IsAlive);
 
                 // 4. the password was changed elsewhere too: the relogin fails and the window closes
                 Program.getProxy().altCurrentUserPasswd("secret", "changed", Program.key);
                 Program.getProxy().login(u.name, "changed", Configuration.getClientVersion(), Configuration.getServerVersion(), "elsewhere" + Guid.NewGuid().ToString("N"));
-                pumpUntil(() => frm.IsDisposed);
+                ServerFixture.PumpUntil(() => frm.IsDisposed);
                 Assert.Equal(2, relogins);
                 Assert.Equal("登录失败，可能您的密码已经被修改，请同管理员联系", boxes.Last());
                 Assert.True(frm.IsDisposed);
                 Assert.Null(Program.currentUser);
-                pumpUntil(() => !poll2.IsAlive, 5);
+                ServerFixture.PumpUntil(() => !poll2.IsAlive, 5);
                 Assert.False(poll2.IsAlive);
             }
             finally
@@ -317,12 +307,12 @@ namespace velveTo.Tests
             {
                 Thread poll = F<Thread>(frm, "m_thdSub_commWithRemote");
                 DateTime settle = DateTime.Now.AddSeconds(1.5);
-                pumpUntil(() => DateTime.Now > settle);
+                ServerFixture.PumpUntil(() => DateTime.Now > settle);
                 // Not pumping: the poll's next round holds mutexCallRemote while it waits for the
                 // window (updateFriendIcon) when the threads are stopped.
                 Thread.Sleep(ConstValue.CommReomte_Interval + 1000);
                 frm.stopAllThread();
-                pumpUntil(() => !poll.IsAlive, 5);
+                ServerFixture.PumpUntil(() => !poll.IsAlive, 5);
                 Assert.False(poll.IsAlive);
                 Program.getProxy().addPrivateNote(note, Program.key);
                 new velveTo.Threads.Thread_refreshNoteList().run();

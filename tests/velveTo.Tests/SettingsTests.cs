@@ -67,16 +67,6 @@ namespace velveTo.Tests
             Directory.Delete(tmp, true);
         }
 
-        static void pumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         static T F<T>(object o, string name) { return ServerFixture.Field<T>(o, name); }
 
         // A stand-in browser: a script that writes the command line it was given to a file.
@@ -100,7 +90,7 @@ namespace velveTo.Tests
             FrmMain frm = new FrmMain(offline);
             Program.frmMain = frm;
             frm.Show();
-            pumpUntil(() => offline || frm.m_isUserOnline);
+            ServerFixture.PumpUntil(() => offline || frm.m_isUserOnline);
             return frm;
         }
 
@@ -203,7 +193,7 @@ namespace velveTo.Tests
             frm = openMain(false);
             try
             {
-                pumpUntil(() => folderNode(frm, "FromServer") != null && idle(frm));
+                ServerFixture.PumpUntil(() => folderNode(frm, "FromServer") != null && idle(frm));
                 Assert.NotNull(folderNode(frm, "FromServer"));
                 Assert.Equal("My bookmarks", F<TreeView>(frm, "tv_bookmark").Nodes[0].Text);
                 ToolStripMenuItem chinese = (ToolStripMenuItem)F<ToolStripMenuItem>(frm, "selectLanguageToolStripMenuItem").DropDownItems[0];
@@ -245,7 +235,7 @@ namespace velveTo.Tests
                 Assert.Equal("Google", box.Text);
                 box.Text = "mono forms";
                 handler("txt_wordToSearch_KeyDown").Invoke(frm, new object[] { box, new KeyEventArgs(Keys.Return) });
-                pumpUntil(() => File.Exists(outFile) && File.ReadAllText(outFile).Contains("\n"));
+                ServerFixture.PumpUntil(() => File.Exists(outFile) && File.ReadAllText(outFile).Contains("\n"));
                 Assert.Equal("http://www.google.com/search?q=mono forms\n", File.ReadAllText(outFile));
             }
             finally
@@ -289,11 +279,11 @@ namespace velveTo.Tests
                 Assert.True(frm.Visible && frm.WindowState == FormWindowState.Normal);
 
                 F<ToolStripMenuItem>(frm, "loadBookmarkToolStripMenuItem").PerformClick();
-                pumpUntil(() => folderNode(frm, "TrayFolder") != null && idle(frm));
+                ServerFixture.PumpUntil(() => folderNode(frm, "TrayFolder") != null && idle(frm));
                 MemPriFolder folder = (MemPriFolder)folderNode(frm, "TrayFolder").Tag;
                 MemUtil.modifyFolder(folder, "Renamed", null);
                 F<ToolStripMenuItem>(frm, "updateBookmarkToolStripMenuItem").PerformClick();
-                pumpUntil(() => idle(frm) && Program.getProxy().getAllBookmarksOfCurrentUser(Program.key).subFolders.Any(f => f.name == "Renamed"));
+                ServerFixture.PumpUntil(() => idle(frm) && Program.getProxy().getAllBookmarksOfCurrentUser(Program.key).subFolders.Any(f => f.name == "Renamed"));
                 Assert.Equal("Renamed", Program.getProxy().getAllBookmarksOfCurrentUser(Program.key).subFolders.Single().name);
 
                 MemPriFolder gone = new MemPriFolder(frm._memPriFoldersRoot) { data = new PrivateFolder { name = "Gone" } };
