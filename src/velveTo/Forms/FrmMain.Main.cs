@@ -75,7 +75,8 @@ namespace velveTo.Forms
             updateWndTitle();
             tv_bookmark.Sorted = tv_friends.Sorted = Configuration.sortItem;
             lv_bookmark.Sorting = Configuration.sortItem ? SortOrder.Ascending : SortOrder.None;
-            btnLoadRemote.Enabled = btnUpdateRemote.Enabled = !m_isOffLineUse;
+            // 离线使用时没有当前用户：远程存储和个人设置不可用
+            btnLoadRemote.Enabled = btnUpdateRemote.Enabled = personalSettingToolStripMenuItem.Enabled = !m_isOffLineUse;
             initPrivateBookmarkTab();
             RegisterAppBar(true);
 
