@@ -295,6 +295,21 @@ INSERT INTO moz_bookmarks (id,type,fk,parent,position,title) VALUES (7,2,NULL,2,
             Assert.Equal("locked", Assert.Throws<Exception>(() => FirefoxUtil.updateData(frm._memPriFoldersRoot)).Message);
         }
 
+        [Fact]
+        public void UpdateChromeAfterAFolderRenameFindsTheEditedBookmarkInside()
+        {
+            Program.currentUser = null;
+            Configuration.useFirefox = false;
+            openWindow(true);
+            run(() => call("loadUpdateChrome", true));
+            MemPriFolder tools = folder(frm._memPriFoldersRoot, "CRTools");
+            MemUtil.modifyFolder(tools, "CRT", null);
+            MemUtil.modifyBookmark(bookmark(tools, "Chromium"), "ChromiumOrg", "https://chromium.example/org/", "");
+            run(() => call("loadUpdateChrome", false));
+            JToken crt = JObject.Parse(File.ReadAllText(chromeFile)).SelectToken("roots.bookmark_bar.children[?(@.name=='CRT')]");
+            Assert.Equal(new[] { "ChromiumOrg https://chromium.example/org/" }, crt["children"].Select(c => c["name"] + " " + c["url"]));
+        }
+
         static MemPriFolder mk(MemPriFolder parent, string name, Syn_status s = Syn_status.Synchronized)
         {
             MemPriFolder f = new MemPriFolder(parent);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using obbeRa;
 using velveTo.Entity;
 using velveTo.Public;
@@ -249,6 +250,10 @@ namespace velveTo.Extentions
                             createFolderIfNotExist(targetFolderPath, bookmark_bar);//如果缺乏某些文件夹则创建之
                         }
                         moveFolder(temp.Chrome_traceRoute,targetFolderPath,bookmark_bar);
+                        if (temp.Chrome_traceRoute != null)
+                        {
+                            rebaseTraceRoutes(temp, temp.Chrome_traceRoute, targetFolderPath);//其下对象记录的路径随之改变
+                        }
                         temp.Chrome_traceRoute = targetFolderPath;
                         temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
@@ -429,6 +434,32 @@ namespace velveTo.Extentions
             oldBookmark.name = newTraceRoute[newTraceRoute.Count - 1];//新旧路径的最后一项是原书签的名称(书签名称可能已经改变),因此需要进行更新
         }
 
+
+        /// <summary>
+        /// 文件夹在Chrome中的路径由oldRoute变为newRoute后，其下记录于oldRoute之内的文件夹及书签的路径随之改变
+        /// </summary>
+        private static void rebaseTraceRoutes(MemPriFolder folder, List<string> oldRoute, List<string> newRoute)
+        {
+            List<List<string>> routes = new List<List<string>>();
+            foreach (MemPriFolder sub in folder.subFolders)
+            {
+                routes.Add(sub.Chrome_traceRoute);
+                rebaseTraceRoutes(sub, oldRoute, newRoute);
+            }
+            foreach (MemBookmark bookmark in folder.bookmarks)
+            {
+                routes.Add(bookmark.Chrome_traceRoute);
+            }
+            foreach (List<string> route in routes)
+            {
+                // A child moved here in memory but not yet in Chrome still records its old place.
+                if (route != null && route.Count > oldRoute.Count && route.GetRange(0, oldRoute.Count).SequenceEqual(oldRoute))
+                {
+                    route.RemoveRange(0, oldRoute.Count);
+                    route.InsertRange(0, newRoute);
+                }
+            }
+        }
 
         /// <summary>
         /// 从内存MemPriFolder对象中获取Path链

@@ -233,6 +233,7 @@ namespace velveTo.Extentions
                                 // A rename or reparent becomes a directory move; MoveTo throws if
                                 // the target already exists.
                                 tmpfolder.MoveTo(folder.FullName);
+                                rebaseFullNames(memPriSubFolder, memPriSubFolder.IE_fullName + Path.DirectorySeparatorChar, folder.FullName + Path.DirectorySeparatorChar);
                             }
                         }
                         memPriSubFolder.IE_fullName = folder.FullName;
@@ -343,6 +344,32 @@ namespace velveTo.Extentions
                 count_bookmark++;
                 Program.frmMain.updateProcessInfo("更新IE收藏夹：" + ConstValue.generateProcessInfo(count_folder, count_bookmark));
             }
+        }
+
+        /// <summary>
+        /// 文件夹移动后，其下记录于oldPrefix之内的文件夹及书签的位置随之改变
+        /// </summary>
+        private static void rebaseFullNames(Entity.MemPriFolder folder, string oldPrefix, string newPrefix)
+        {
+            foreach (Entity.MemPriFolder sub in folder.subFolders)
+            {
+                sub.IE_fullName = rebaseFullName(sub.IE_fullName, oldPrefix, newPrefix);
+                rebaseFullNames(sub, oldPrefix, newPrefix);
+            }
+            foreach (Entity.MemBookmark memBookmark in folder.bookmarks)
+            {
+                memBookmark.IE_fullName = rebaseFullName(memBookmark.IE_fullName, oldPrefix, newPrefix);
+            }
+        }
+
+        private static string rebaseFullName(string fullName, string oldPrefix, string newPrefix)
+        {
+            // A child moved here in memory but not yet on disk still records its old place.
+            if (fullName == null || !fullName.StartsWith(oldPrefix, StringComparison.Ordinal))
+            {
+                return fullName;
+            }
+            return newPrefix + fullName.Substring(oldPrefix.Length);
         }
 
         /// <summary>
