@@ -327,18 +327,24 @@ namespace velveTo.Tests
                 Assert.Contains("hello R", chat.txt_history.Text);
                 Assert.Equal("old", messagesOf(Program.key).Single().content);
 
-                // With the window closed it waits, queued once, while the tray icon blinks; a double click pops it.
+                // With the window closed they wait (over two polls), queued once each, while the tray icon
+                // blinks; a double click pops the window and they reach it oldest first.
                 chat.Close();
                 Assert.Null(frm.findChatForm(t.id));
                 send(kT, r.id, 4, "are you there");
                 ServerFixture.PumpUntil(() => Program._messageManager._msgs.Count == 1 && blinking(frm));
+                send(kT, r.id, 4, "second one");
+                send(kT, r.id, 4, "third one");
                 System.Threading.Thread.Sleep(ConstValue.CommReomte_Interval * 2);
                 Application.DoEvents();
-                Assert.Equal("are you there", Program._messageManager._msgs.Single()._msg.content);
+                Assert.Equal(3, Program._messageManager._msgs.Count);
                 Assert.True(blinking(frm));
                 trayDoubleClick(frm);
                 chat = frm.findChatForm(t.id);
-                Assert.Contains("are you there", chat.txt_history.Text);
+                ServerFixture.PumpUntil(() => chat.txt_history.Text.Contains("third one") && !blinking(frm));
+                string h = chat.txt_history.Text;
+                int first = h.IndexOf("are you there"), second = h.IndexOf("second one");
+                Assert.True(0 <= first && first < second && second < h.IndexOf("third one"), h);
                 Assert.False(blinking(frm));
 
                 // A system message is shown in a box.

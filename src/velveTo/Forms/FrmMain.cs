@@ -17,7 +17,7 @@ namespace velveTo.Forms {
     public partial class FrmMain : Form {
 
         /// <summary>
-        /// Handles only the newest entry in the shared message list and removes it at the end once
+        /// Handles only the oldest entry (the first) in the shared message list and removes it at the end once
         /// the server delete call has not thrown, so each call consumes at most one message.
         /// </summary>
         private void processLastMessage() {
@@ -25,8 +25,8 @@ namespace velveTo.Forms {
                 return;
             }
             else {
-                // The list is not empty here, so Count - 1 is a valid index.
-                LocalMessage lastMsg = Program._messageManager._msgs[Program._messageManager._msgs.Count - 1];
+                // The list is not empty here, so 0 is a valid index. The poll appends, oldest first.
+                LocalMessage lastMsg = Program._messageManager._msgs[0];
                 User sender = lastMsg._msg.sender;
                 // 缓冲发送人的信息
                 if (Program._bufferManager._user_buffer.ContainsKey(sender.id)) {

@@ -28,11 +28,10 @@ namespace velveTo.Threads
                 {
                     try
                     {
-                        // Iterates backwards so that removing the current message does not shift
-                        // the indexes still to be visited.
-                        for (int i = Program._messageManager._msgs.Count - 1; i >= 0; i--)
+                        // Iterates over a copy, oldest first (the poll appends), so that removing
+                        // the current message does not disturb the loop.
+                        foreach (LocalMessage lm in Program._messageManager._msgs.ToArray())
                         {
-                            LocalMessage lm = Program._messageManager._msgs[i];
                             // Only type 4 messages are delivered here, and only when a chat window
                             // for the sender is already open; all others stay queued.
                             if (lm._msg.type == 4)
