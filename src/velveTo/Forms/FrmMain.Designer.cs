@@ -308,20 +308,20 @@ namespace velveTo.Forms
             this.splitContainer_friend.SuspendLayout();
             this.friendInfo.SuspendLayout();
             this.SuspendLayout();
-            // imageList: blank placeholders. 0 folder, 1 bookmark / online friend, 2 shared bookmark / friend,
+            // imageList: placeholders (Properties.Resources.picture). 0 folder, 1 bookmark / online friend, 2 shared bookmark / friend,
             // 6 note tag, 7 note count, 8 note / topic, 9 RSS group, 10 channel, 11 unread item, 12 read item
             this.imageList.ColorDepth = ColorDepth.Depth32Bit;
             this.imageList.ImageSize = new Size(16, 16);
             for (int i = 0; i < 13; i++)
             {
-                this.imageList.Images.Add(new Bitmap(16, 16));
+                this.imageList.Images.Add(Properties.Resources.picture(i, 16));
             }
             // imageList_large: 0 folder, 1 bookmark, 2 shared bookmark; the site thumbnails follow from 3 on
             this.imageList_large.ColorDepth = ColorDepth.Depth32Bit;
             this.imageList_large.ImageSize = new Size(120, 120);
             for (int i = 0; i < 3; i++)
             {
-                this.imageList_large.Images.Add(new Bitmap(120, 120));
+                this.imageList_large.Images.Add(Properties.Resources.picture(i, 120));
             }
             // menuStrip_main
             this.menuStrip_main.Items.AddRange(new ToolStripItem[] { this.mi_file, this.mi_bookmark, this.mi_view, this.mi_note, this.mi_friend, this.mi_setting, this.mi_help });
