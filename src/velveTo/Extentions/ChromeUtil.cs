@@ -250,10 +250,7 @@ namespace velveTo.Extentions
                             createFolderIfNotExist(targetFolderPath, bookmark_bar);//如果缺乏某些文件夹则创建之
                         }
                         moveFolder(temp.Chrome_traceRoute,targetFolderPath,bookmark_bar);
-                        if (temp.Chrome_traceRoute != null)
-                        {
-                            rebaseTraceRoutes(temp, temp.Chrome_traceRoute, targetFolderPath);//其下对象记录的路径随之改变
-                        }
+                        rebaseTraceRoutes(temp, temp.Chrome_traceRoute, targetFolderPath);//其下对象记录的路径随之改变
                         temp.Chrome_traceRoute = targetFolderPath;
                         temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
@@ -440,24 +437,24 @@ namespace velveTo.Extentions
         /// </summary>
         private static void rebaseTraceRoutes(MemPriFolder folder, List<string> oldRoute, List<string> newRoute)
         {
-            List<List<string>> routes = new List<List<string>>();
             foreach (MemPriFolder sub in folder.subFolders)
             {
-                routes.Add(sub.Chrome_traceRoute);
+                rebaseTraceRoute(sub.Chrome_traceRoute, oldRoute, newRoute);
                 rebaseTraceRoutes(sub, oldRoute, newRoute);
             }
             foreach (MemBookmark bookmark in folder.bookmarks)
             {
-                routes.Add(bookmark.Chrome_traceRoute);
+                rebaseTraceRoute(bookmark.Chrome_traceRoute, oldRoute, newRoute);
             }
-            foreach (List<string> route in routes)
+        }
+
+        private static void rebaseTraceRoute(List<string> route, List<string> oldRoute, List<string> newRoute)
+        {
+            // A child moved here in memory but not yet in Chrome still records its old place.
+            if (route != null && route.Count > oldRoute.Count && route.GetRange(0, oldRoute.Count).SequenceEqual(oldRoute))
             {
-                // A child moved here in memory but not yet in Chrome still records its old place.
-                if (route != null && route.Count > oldRoute.Count && route.GetRange(0, oldRoute.Count).SequenceEqual(oldRoute))
-                {
-                    route.RemoveRange(0, oldRoute.Count);
-                    route.InsertRange(0, newRoute);
-                }
+                route.RemoveRange(0, oldRoute.Count);
+                route.InsertRange(0, newRoute);
             }
         }
 
