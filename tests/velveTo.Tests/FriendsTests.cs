@@ -306,6 +306,8 @@ namespace velveTo.Tests
                 chat.lastSendTime = DateTime.Now.AddSeconds(-2);
                 key(Keys.Enter);
                 Assert.Equal("", txt.Text);
+                // Each send is an asynchronous call: wait for it before the next, so the server keeps their order.
+                ServerFixture.PumpUntil(() => messagesOf(kT).Length == 1);
 
                 Configuration.msgSendType = Msg_Send_Type.Ctrl_Enter;
                 txt.Text = "two";
@@ -313,6 +315,7 @@ namespace velveTo.Tests
                 key(Keys.Enter);
                 Assert.Equal("two", txt.Text);
                 key(Keys.Control | Keys.Enter);
+                ServerFixture.PumpUntil(() => messagesOf(kT).Length == 2);
                 Configuration.msgSendType = Msg_Send_Type.Ctrl_S;
                 txt.Text = "three";
                 chat.lastSendTime = DateTime.Now.AddSeconds(-2);
