@@ -199,9 +199,11 @@ namespace velveTo.Tests
                 Assert.Equal(1, _messageBoxes);
                 foreach (string name in new[] { "work", "home", "misc" })
                 {
+                    // Each tag is added by an asynchronous call: wait for it before the next, so the server keeps their order.
+                    int count = tags.Items.Count;
                     answering(name, () => handler("btn_newNoteTag_Click", null, EventArgs.Empty));
+                    pumpUntil(() => tags.Items.Count == count + 1);
                 }
-                pumpUntil(() => tags.Items.Count == 4);
                 PrivateNoteTag work = (PrivateNoteTag)tags.Items[1].Tag;
                 Assert.Equal(new[] { "work", "home", "misc" }, Program.getProxy().getPrivateNoteTagsOfCurrentUser(Program.key).Select(t => t.name).ToArray());
 

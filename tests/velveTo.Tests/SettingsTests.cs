@@ -124,9 +124,15 @@ namespace velveTo.Tests
             return shown;
         }
 
-        // The bookmark worker has hidden its progress window again.
+        // The bookmark worker has left the tree's lock (its window may not be shown yet when the
+        // server already holds a change) and hidden its progress window again.
         static bool idle(FrmMain frm)
         {
+            if (!System.Threading.Monitor.TryEnter(frm._memPriFoldersRoot))
+            {
+                return false;
+            }
+            System.Threading.Monitor.Exit(frm._memPriFoldersRoot);
             return F<Form>(frm, "m_processDlg") == null;
         }
 
