@@ -310,6 +310,66 @@ INSERT INTO moz_bookmarks (id,type,fk,parent,position,title) VALUES (7,2,NULL,2,
             Assert.Equal(new[] { "ChromiumOrg https://chromium.example/org/" }, crt["children"].Select(c => c["name"] + " " + c["url"]));
         }
 
+        [Fact]
+        public void UpdateChromeWhereANameRepeatsAnAncestorsName()
+        {
+            Program.currentUser = null;
+            Configuration.useFirefox = false;
+            File.WriteAllText(chromeFile, @"{""roots"":{""bookmark_bar"":{""id"":""1"",""name"":""Bar"",""type"":""folder"",""children"":[
+{""id"":""3"",""name"":""A"",""type"":""folder"",""children"":[{""id"":""4"",""name"":""B"",""type"":""folder"",""children"":[{""id"":""5"",""name"":""A"",""type"":""url"",""url"":""https://a.example/""},
+{""id"":""6"",""name"":""A"",""type"":""folder"",""children"":[{""id"":""7"",""name"":""x"",""type"":""url"",""url"":""https://x.example/""}]}]}]},
+{""id"":""8"",""name"":""C"",""type"":""folder"",""children"":[]}]},""other"":{""id"":""2"",""name"":""Other"",""type"":""folder"",""children"":[]}}}");
+            openWindow(true);
+            run(() => call("loadUpdateChrome", true));
+            MemPriFolder b = folder(folder(frm._memPriFoldersRoot, "A"), "B");
+            MemUtil.modifyBookmark(bookmark(b, "A"), "A", "https://a2.example/", "");
+            MemUtil.moveFolder(folder(b, "A"), folder(frm._memPriFoldersRoot, "C"));
+            run(() => call("loadUpdateChrome", false));
+            JToken bar = JObject.Parse(File.ReadAllText(chromeFile)).SelectToken("roots.bookmark_bar");
+            Assert.Equal(new[] { "A", "C" }, bar["children"].Select(c => (string)c["name"]));
+            Assert.Equal(new[] { "A https://a2.example/" }, bar.SelectToken("children[0].children[0].children").Select(c => c["name"] + " " + c["url"]));
+            Assert.Equal(new[] { "A/x" }, bar.SelectToken("children[1].children").Select(c => c["name"] + "/" + c["children"][0]["name"]));
+        }
+
+        [Fact]
+        public void RemoteLoadOrUpdateThatFailsIsReportedAndKeepsItsMarks()
+        {
+            ServerFixture.LoginNewUser("bk_");
+            string url = Configuration.serverUrl, closed = ServerFixture.ClosedUrl();
+            openWindow(true);
+            MemPriFolder root = new MemPriFolder(null);
+            MemPriFolder f = mk(root, "F", Syn_status.Need_New), g = mk(root, "G", Syn_status.Need_New);
+            MemBookmark b = bm(f, "b", Syn_status.Need_New);
+            // On a worker, as the program runs it; what it throws reaches the caller, which tells the user.
+            Func<Action, Exception> remote = a => { Exception error = null; run(() => { try { a(); } catch (Exception ex) { error = ex; } }); return error; };
+            try
+            {
+                Configuration.serverUrl = closed;
+                Assert.NotNull(remote(() => RemoteUtil.loadData(root)));
+                Assert.NotNull(remote(() => RemoteUtil.updateData(root)));
+                Assert.Equal(Syn_status.Need_New, f.status[R]);
+                Configuration.serverUrl = url;
+                Assert.Null(remote(() => RemoteUtil.updateData(root)));
+                Assert.Equal(new[] { Syn_status.Synchronized, Syn_status.Synchronized }, new[] { f.status[R], b.status[R] });
+
+                // The next update sends what is left.
+                MemUtil.modifyBookmark(b, "b2", "https://b2.example/", "");
+                MemUtil.delFolder(g);
+                Configuration.serverUrl = closed;
+                Assert.NotNull(remote(() => RemoteUtil.updateData(root)));
+                Assert.Equal(new[] { Syn_status.Need_Update, Syn_status.Need_Delete }, new[] { b.status[R], g.status[R] });
+                Configuration.serverUrl = url;
+                Assert.Null(remote(() => RemoteUtil.updateData(root)));
+                PrivateFolder server = Program.getProxy().getAllBookmarksOfCurrentUser(Program.key);
+                Assert.Equal(new[] { "F" }, server.subFolders.Select(s => s.name));
+                Assert.Equal(new[] { "b2 https://b2.example/" }, server.subFolders[0].bookmarks.Select(x => x.name + " " + x.url));
+            }
+            finally
+            {
+                Configuration.serverUrl = url;
+            }
+        }
+
         static MemPriFolder mk(MemPriFolder parent, string name, Syn_status s = Syn_status.Synchronized)
         {
             MemPriFolder f = new MemPriFolder(parent);

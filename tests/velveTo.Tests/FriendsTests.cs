@@ -306,7 +306,6 @@ namespace velveTo.Tests
                 chat.lastSendTime = DateTime.Now.AddSeconds(-2);
                 key(Keys.Enter);
                 Assert.Equal("", txt.Text);
-                // Each send is an asynchronous call: wait for it before the next, so the server keeps their order.
                 ServerFixture.PumpUntil(() => messagesOf(kT).Length == 1);
 
                 Configuration.msgSendType = Msg_Send_Type.Ctrl_Enter;
@@ -323,6 +322,21 @@ namespace velveTo.Tests
                 ServerFixture.PumpUntil(() => messagesOf(kT).Length == 3);
                 Assert.Equal(new[] { "one", "two", "three" }, messagesOf(kT).Select(m => m.content));
                 Assert.All(messagesOf(kT), m => Assert.Equal(4, m.type));
+
+                // A send the server doesn't get is reported; the text stays in the box, out of the history.
+                string url = Configuration.serverUrl;
+                Configuration.serverUrl = ServerFixture.ClosedUrl();
+                txt.Text = "four";
+                chat.lastSendTime = DateTime.Now.AddSeconds(-2);
+                boxes = new Answerer(null);
+                using (boxes)
+                {
+                    key(Keys.Control | Keys.S);
+                }
+                Configuration.serverUrl = url;
+                Assert.StartsWith("发送消息出错", boxes.Boxes.Single());
+                Assert.Equal("four", txt.Text);
+                Assert.DoesNotContain("four", chat.txt_history.Text);
 
                 // An incoming message reaches the open window and leaves the server.
                 send(kT, r.id, 4, "hello R");

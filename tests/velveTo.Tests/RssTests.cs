@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -111,7 +112,8 @@ namespace velveTo.Tests
                 string html = MiscUtil.generateHtmlBodyByChannelItem(items[1]);
                 Assert.Contains("href='http://example.org/1'>second</a>", html);
                 Assert.Contains("a&amp;b", html);
-                Assert.Contains("<p>body 1</p>", html);
+                // The description is the feed's text, shown as text: its markup does not become the page's.
+                Assert.Contains("&lt;p&gt;body 1&lt;/p&gt;", html);
             }
             finally
             {
@@ -181,6 +183,55 @@ namespace velveTo.Tests
         }
 
         [Fact]
+        public void AGroupOrChannelTheServerDoesNotTakeIsNotShown()
+        {
+            ServerFixture.LoginNewUser("rss_");
+            string url = Configuration.serverUrl;
+            FrmMain frm = new FrmMain(false);
+            Program.frmMain = frm;
+            frm.Show();
+            List<string> boxes = new List<string>();
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.DialogResult == DialogResult.None).ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm") { boxes.Add(ServerFixture.Field<string>(f, "msgbox_text")); f.DialogResult = DialogResult.OK; }
+                    else if (f is FrmInputData) { ServerFixture.Field<TextBox>(f, "txt_data").Text = "g"; ServerFixture.Field<Button>(f, "btnOK").PerformClick(); }
+                    else if (f is FrmAddOrAltRss a) { a.txt_name.Text = "c"; a.txt_url.Text = "http://127.0.0.1:1/c.xml"; ServerFixture.Field<Button>(f, "btnOK").PerformClick(); }
+                }
+            };
+            t.Start();
+            try
+            {
+                TreeView tv = ServerFixture.Field<TreeView>(frm, "tv_rss");
+                ServerFixture.PumpUntil(() => tv.Nodes.Count == 2 && tv.Nodes[1].Nodes.Count > 0);
+                Action<string> click = n => ServerFixture.Field<ToolStripMenuItem>(frm, n).PerformClick();
+                // a new group, and the default group of a first channel, while the server can't be reached
+                Configuration.serverUrl = ServerFixture.ClosedUrl();
+                click("mi_addRSSGroup");
+                click("mi_addRSS");
+                Configuration.serverUrl = url;
+                Assert.Empty(tv.Nodes[0].Nodes);
+                Assert.Equal(2, boxes.Count(b => b.StartsWith("新建频道组出错：")));
+
+                click("mi_addRSSGroup");
+                Assert.Single(tv.Nodes[0].Nodes);
+                Configuration.serverUrl = ServerFixture.ClosedUrl();
+                click("mi_addRSS");
+                Configuration.serverUrl = url;
+                Assert.Empty(tv.Nodes[0].Nodes[0].Nodes);
+                Assert.StartsWith("添加频道出错：", boxes.Last());
+            }
+            finally
+            {
+                t.Stop();
+                Configuration.serverUrl = url;
+                ServerFixture.Field<ToolStripMenuItem>(frm, "mi_exit").PerformClick();
+            }
+        }
+
+        [Fact]
         public void LoadingMergesNewItemsOnTopKeepsReadStateAndTrimsOldestUnlocked()
         {
             string feed = Path.Combine(Path.GetTempPath(), "rss_" + Guid.NewGuid().ToString("N") + ".xml");
@@ -221,6 +272,12 @@ namespace velveTo.Tests
                 saved.loadFromLocal();
                 items = saved._xmldoc.DocumentElement.SelectNodes("item");
                 Assert.Equal(new[] { "d", "c", "a" }, items.Cast<XmlNode>().Select(i => XmlUtil.getNodeValue(i, "title")).ToArray());
+
+                // an item without a link is merged too
+                File.WriteAllText(feed, "<rss version=\"2.0\"><channel><title>Test feed</title><item><title>e</title></item></channel></rss>");
+                new Thread_loadRssData(node).run();
+                saved.loadFromLocal();
+                Assert.Equal("e", XmlUtil.getNodeValue(saved._xmldoc.DocumentElement.SelectSingleNode("item"), "title"));
             }
             finally
             {

@@ -34,6 +34,16 @@ namespace velveTo.Tests
             Configuration.serverUrl = Url;
         }
 
+        /// <summary>An address on 127.0.0.1 where nothing listens: a server that can't be reached.</summary>
+        public static string ClosedUrl()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return "http://127.0.0.1:" + port + "/";
+        }
+
         /// <summary>Registers a new user and logs in as FrmLogin does, setting Program.currentUser and key.</summary>
         public static obbeRa.User LoginNewUser(string prefix)
         {

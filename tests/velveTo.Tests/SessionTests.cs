@@ -157,6 +157,10 @@ namespace velveTo.Tests
                 F<TextBox>(reg, "txt_name").Text = taken.name.ToUpper();
                 call(reg, "ll_chkname_LinkClicked");
                 F<TextBox>(reg, "txt_name").Text = " " + name + " ";
+                string url = Configuration.serverUrl;
+                Configuration.serverUrl = ServerFixture.ClosedUrl();
+                call(reg, "ll_chkname_LinkClicked");
+                Configuration.serverUrl = url;
                 call(reg, "ll_chkname_LinkClicked");
                 ok.PerformClick();
                 F<TextBox>(reg, "txt_passwd").Text = "pw";
@@ -173,6 +177,9 @@ namespace velveTo.Tests
             F<Button>(login, "btnRegister").PerformClick();
             ServerFixture.PumpUntil(() => login.DialogResult == DialogResult.OK);
 
+            // The lookup that can't reach the server says so, and does not call the name free.
+            Assert.StartsWith("链接服务器出现错误", boxes[3]);
+            boxes.RemoveAt(3);
             Assert.Equal(new[] {
                 "请输入你想要注册的账号。",
                 "账号长度过短，至少需要3个字符",

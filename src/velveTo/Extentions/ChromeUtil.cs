@@ -264,7 +264,7 @@ namespace velveTo.Extentions
                                 // segment. It is removed so that the parent can be looked up, then
                                 // appended again so that the stored path is restored.
                                 parentFolderName = temp.Chrome_traceRoute[temp.Chrome_traceRoute.Count - 1];
-                                temp.Chrome_traceRoute.Remove(parentFolderName);
+                                temp.Chrome_traceRoute.RemoveAt(temp.Chrome_traceRoute.Count - 1);
                                 parentFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);//获取现在父文件夹对象
                                 temp.Chrome_traceRoute.Add(parentFolderName);
 
@@ -339,7 +339,7 @@ namespace velveTo.Extentions
                                 // The last segment is the bookmark's own name. It is removed and
                                 // then put back so that the owning folder can be looked up.
                                 parentFolderName = temp.Chrome_traceRoute[temp.Chrome_traceRoute.Count - 1];
-                                temp.Chrome_traceRoute.Remove(parentFolderName);
+                                temp.Chrome_traceRoute.RemoveAt(temp.Chrome_traceRoute.Count - 1);
                                 parentFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);
                                 temp.Chrome_traceRoute.Add(parentFolderName);
 
@@ -378,7 +378,7 @@ namespace velveTo.Extentions
             // The old and new lists are mutated and then restored, because the lookup helpers take
             // the whole list as the path. Callers see the same contents afterwards.
             string oldParentFolderName = oldTraceRoute[oldTraceRoute.Count - 1];
-            oldTraceRoute.Remove(oldParentFolderName);
+            oldTraceRoute.RemoveAt(oldTraceRoute.Count - 1);
             FolderOrUrl oldParentFolder = getFolderFromTraceRoute(oldTraceRoute,bookmark_bar);
             oldTraceRoute.Add(oldParentFolderName);
             
@@ -388,7 +388,7 @@ namespace velveTo.Extentions
             oldParentFolder.children.Remove(oldFolder);
 
             string newParentFolderName = newTraceRoute[newTraceRoute.Count - 1];
-            newTraceRoute.Remove(newParentFolderName);
+            newTraceRoute.RemoveAt(newTraceRoute.Count - 1);
             FolderOrUrl newParentFolder = getFolderFromTraceRoute(newTraceRoute, bookmark_bar);
             newTraceRoute.Add(newParentFolderName);
             
@@ -412,14 +412,14 @@ namespace velveTo.Extentions
                 return;
             }
             string oldParentFolderName = oldTraceRoute[oldTraceRoute.Count - 1];
-            oldTraceRoute.Remove(oldParentFolderName);
+            oldTraceRoute.RemoveAt(oldTraceRoute.Count - 1);
             FolderOrUrl oldParentFolder = getFolderFromTraceRoute(oldTraceRoute, bookmark_bar);
             oldTraceRoute.Add(oldParentFolderName);
 
             oldParentFolder.children.Remove(oldBookmark);
 
             string newParentFolderName = newTraceRoute[newTraceRoute.Count - 1];
-            newTraceRoute.Remove(newParentFolderName);
+            newTraceRoute.RemoveAt(newTraceRoute.Count - 1);
             FolderOrUrl newParentFolder = getFolderFromTraceRoute(newTraceRoute, bookmark_bar);
             newTraceRoute.Add(newParentFolderName);
             
@@ -554,10 +554,8 @@ namespace velveTo.Extentions
             else
             {
                 string bookmarkName = traceRoute[traceRoute.Count - 1];
-                // Remove deletes the first element equal to the name, not the last one. If an
-                // ancestor folder has the same name as the bookmark, the wrong segment is dropped
-                // and Add puts it back out of order.
-                traceRoute.Remove(bookmarkName);
+                // The last segment is taken off, even where an ancestor folder has the same name.
+                traceRoute.RemoveAt(traceRoute.Count - 1);
                 ownerFolder = getFolderFromTraceRoute(traceRoute,bookmark_bar);
                 traceRoute.Add(bookmarkName);
             }
@@ -645,7 +643,7 @@ namespace velveTo.Extentions
             else
             {
                 string bookmarkName = traceRoute[traceRoute.Count - 1];
-                traceRoute.Remove(bookmarkName);
+                traceRoute.RemoveAt(traceRoute.Count - 1);
                 ownerFolder = createFolderIfNotExist(traceRoute,bookmark_bar);
                 traceRoute.Add(bookmarkName);
             }

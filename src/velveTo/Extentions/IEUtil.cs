@@ -218,7 +218,8 @@ namespace velveTo.Extentions
                         memPriSubFolder.status[1] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Update:
-                        tmpfolder = new DirectoryInfo(memPriSubFolder.IE_fullName);
+                        // A folder never written to IE has no old path and is made at the new one.
+                        tmpfolder = new DirectoryInfo(memPriSubFolder.IE_fullName ?? getDiskFullName(memPriSubFolder));
                         folder = new DirectoryInfo(getDiskFullName(memPriSubFolder));
                         // If the old directory is gone it is recreated at the new path, but its
                         // contents are not restored.
@@ -298,7 +299,8 @@ namespace velveTo.Extentions
                         memBookmark.status[1] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Update:
-                        tmpfile = new FileInfo(memBookmark.IE_fullName);
+                        // A bookmark never written to IE has no old path and is made at the new one.
+                        tmpfile = new FileInfo(memBookmark.IE_fullName ?? getDiskFullName(memBookmark));
                         file = new FileInfo(getDiskFullName(memBookmark));
                         if (tmpfile.Exists == false)
                         {

@@ -17,17 +17,17 @@ namespace velveTo.Extentions
             
             Program.mutexCallRemote.WaitOne();
             Helper.Logger.log("RemoteUtil locked the mutex");
+            // A failure reaches the caller, which tells the user.
             try
             {
                 PrivateFolder pfFolder = Program.getProxy().getAllBookmarksOfCurrentUser(Program.key);
                 doLoadData(pfFolder, memPriFolderRoot);
             }
-            catch (Exception)
-            { 
+            finally
+            {
+                Program.mutexCallRemote.ReleaseMutex();
+                Helper.Logger.log("RemoteUtil released the mutex");
             }
-
-            Program.mutexCallRemote.ReleaseMutex();
-            Helper.Logger.log("RemoteUtil released the mutex");
             
         }
 
@@ -151,15 +151,16 @@ namespace velveTo.Extentions
                             // 2. call remote web service to save data
                             Program.mutexCallRemote.WaitOne();
                             Helper.Logger.log("RemoteUtil locked the mutex");
+                                // A failure ends the pass with the folder still Need_New.
                                 try
                                 {
                                     memPriFolder.data.id = Program.getProxy().addPrivateFolder(memPriFolder.data, Program.key);
                                 }
-                                catch (Exception)
+                                finally
                                 {
+                                    Program.mutexCallRemote.ReleaseMutex();
+                                    Helper.Logger.log("RemoteUtil released the mutex");
                                 }
-                            Program.mutexCallRemote.ReleaseMutex();
-                            Helper.Logger.log("RemoteUtil released the mutex");
 
                             memPriFolder.status[0] = Syn_status.Synchronized;
                             break;
@@ -174,26 +175,14 @@ namespace velveTo.Extentions
                                 memPriFolder.data.pid = null;
                             }
 
-                            // 2. call remote web service to update data
-                            try
-                            {
-                                Program.getProxy().updatePrivateFolder(memPriFolder.data, Program.key);
-                            }
-                            catch (Exception)
-                            {
-                            }
+                            // 2. call remote web service to update data; a failure ends the pass
+                            Program.getProxy().updatePrivateFolder(memPriFolder.data, Program.key);
 
                             memPriFolder.status[0] = Syn_status.Synchronized;
                             break;
                         case Syn_status.Need_Delete:
-                            // call remote web service to delete data
-                            try
-                            {
-                                Program.getProxy().delPrivateFolder(memPriFolder.data.id, Program.key);
-                            }
-                            catch (Exception)
-                            {
-                            }
+                            // call remote web service to delete data; a failure ends the pass
+                            Program.getProxy().delPrivateFolder(memPriFolder.data.id, Program.key);
 
                             memPriFolder.status[0] = Syn_status.Deleted;
                             notDealChildren = false;
@@ -249,15 +238,16 @@ namespace velveTo.Extentions
                         // 2. call remote web service to save data
                         Program.mutexCallRemote.WaitOne();
                         Helper.Logger.log("RemoteUtil locked the mutex");
+                        // A failure ends the pass with the bookmark still Need_New.
                         try
                         {
                             memBookmark._data.id = Program.getProxy().addBookmark(memBookmark._data, Program.key);
                         }
-                        catch (Exception)
+                        finally
                         {
+                            Program.mutexCallRemote.ReleaseMutex();
+                            Helper.Logger.log("RemoteUtil released the mutex");
                         }
-                        Program.mutexCallRemote.ReleaseMutex();
-                        Helper.Logger.log("RemoteUtil released the mutex");
 
                         memBookmark.status[0] = Syn_status.Synchronized;
                         break;
@@ -272,26 +262,14 @@ namespace velveTo.Extentions
                             memBookmark._data.privatefid = null;
                         }
 
-                        // 2. call remote web service to update data
-                        try
-                        {
-                            Program.getProxy().updateBookmark(memBookmark._data, Program.key);
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        // 2. call remote web service to update data; a failure ends the pass
+                        Program.getProxy().updateBookmark(memBookmark._data, Program.key);
 
                         memBookmark.status[0] = Syn_status.Synchronized;
                         break;
                     case Syn_status.Need_Delete:
-                        // call remote web service to delete data
-                        try
-                        {
-                            Program.getProxy().delBookmark(memBookmark._data.id, Program.key);
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        // call remote web service to delete data; a failure ends the pass
+                        Program.getProxy().delBookmark(memBookmark._data.id, Program.key);
 
                         memBookmark.status[0] = Syn_status.Deleted;
                         break;

@@ -114,12 +114,15 @@ namespace velveTo.Forms
 
             try
             {
-                // The message is still added to the history below, whether or not this call
-                // throws.
-                Program.getProxy().addMessageAsync(msg, Program.key);
+                // The call waits for the server, so a message it refuses stays in the box and
+                // out of the history.
+                Program.getProxy().addMessage(msg, Program.key);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(LanguageUtil.translate("发送消息出错") + ": " + ex.Message, LanguageUtil.translate("提示"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             this.txt_history.SelectionStart = this.txt_history.TextLength;
@@ -152,8 +155,9 @@ namespace velveTo.Forms
             {
                 Configuration.msgSendType = Msg_Send_Type.Enter;
                 Configuration.saveToCfgFile();
-                updateSendTypeMenu();
             }
+            // A click on the checked item unchecks it; the menu shows the setting again.
+            updateSendTypeMenu();
 	    }
 
         private void mi_sendByCtrlEnter_Click(object sender, EventArgs e)
@@ -163,8 +167,9 @@ namespace velveTo.Forms
             {
                 Configuration.msgSendType = Msg_Send_Type.Ctrl_Enter;
                 Configuration.saveToCfgFile();
-                updateSendTypeMenu();
             }
+            // A click on the checked item unchecks it; the menu shows the setting again.
+            updateSendTypeMenu();
 	    }
 
         private void mi_sendByCtrlS_Click(object sender, EventArgs e)
@@ -174,8 +179,9 @@ namespace velveTo.Forms
             {
                 Configuration.msgSendType = Msg_Send_Type.Ctrl_S;
                 Configuration.saveToCfgFile();
-                updateSendTypeMenu();
             }
+            // A click on the checked item unchecks it; the menu shows the setting again.
+            updateSendTypeMenu();
         }
 
         private void txt_msg_KeyDown(object sender, KeyEventArgs e)

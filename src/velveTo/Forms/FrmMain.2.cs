@@ -47,7 +47,11 @@ namespace velveTo.Forms
                 {
                     x.id = Program.getProxy().addRssGroup(x, Program.key);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("新建频道组出错：" + ex.Message, "提示");
+                    return;
+                }
 
                 TreeNode privateNode = tv_rss.Nodes[0];
                 TreeNode newNode = new TreeNode(x.name);
@@ -94,7 +98,11 @@ namespace velveTo.Forms
                 {
                     x.id = Program.getProxy().addRssGroup(x, Program.key);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("新建频道组出错：" + ex.Message, "提示");
+                    return;
+                }
 
                 TreeNode newNode = new TreeNode(x.name);
                 newNode.ImageIndex = 9;
@@ -133,7 +141,11 @@ namespace velveTo.Forms
                 {
                     x.id = Program.getProxy().addRss(x, Program.key);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("添加频道出错：" + ex.Message, "提示");
+                    return;
+                }
 
                 TreeNode newNode = new TreeNode(x.name);
                 newNode.ImageIndex = 10;
@@ -956,7 +968,6 @@ namespace velveTo.Forms
                         Process.Start(url);
                         break;
                 }
-                APIWrapper.WinExec(url,5);
             }
             else
             {

@@ -369,8 +369,8 @@ namespace velveTo.Forms
         }
 
         /// <summary>
-        /// A null remark or status shows placeholder text, and if it is left unchanged, OK saves
-        /// that text.
+        /// A null remark or status shows placeholder text; if it is left unchanged, OK keeps the
+        /// value null.
         /// </summary>
         private void FrmPersonalSetting_Load(object sender, EventArgs e)
         {
@@ -399,7 +399,8 @@ namespace velveTo.Forms
         }
 
         /// <summary>
-        /// Every field except the nickname is trimmed before saving.
+        /// Every field except the nickname is trimmed before saving; a placeholder left as it
+        /// was is not saved.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -407,8 +408,14 @@ namespace velveTo.Forms
             Program.currentUser.realName = this.txt_realname.Text.Trim();
             Program.currentUser.email = this.txt_email.Text.Trim();
             Program.currentUser.phone = this.txt_mobile.Text.Trim();
-            Program.currentUser.remark = this.txt_remark.Text.Trim();
-            Program.currentUser.status = this.txt_status.Text.Trim();
+            if (Program.currentUser.remark != null || this.txt_remark.Text != "nothing here")
+            {
+                Program.currentUser.remark = this.txt_remark.Text.Trim();
+            }
+            if (Program.currentUser.status != null || this.txt_status.Text != "noting here too")
+            {
+                Program.currentUser.status = this.txt_status.Text.Trim();
+            }
             try
             {
                 // The async call returns before the server answers and the form closes right away,
@@ -418,7 +425,7 @@ namespace velveTo.Forms
                 base.DialogResult = DialogResult.OK;
                 base.Close();
                 Program.frmMain.updateWndTitle();
-                Program.frmMain.txt_status.Text = this.txt_status.Text.Trim();
+                Program.frmMain.txt_status.Text = Program.currentUser.status;
             }
             catch (Exception exception)
             {

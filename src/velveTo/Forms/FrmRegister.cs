@@ -26,14 +26,8 @@ namespace velveTo.Forms
                     MessageBox.Show("请输入想要注册的账号。", "提示");
                     return;
                 }
-                obbeRa.User user = null;
-                try
-                {
-                    user = Program.getProxy().getUserByName(name);
-                }
-                catch (Exception)
-                { 
-                }
+                // A failed lookup is reported below, not taken for a free name.
+                obbeRa.User user = Program.getProxy().getUserByName(name);
                 if (user != null)
                 {
                     MessageBox.Show("抱歉，账号:" + name + "不可用，请重试。", "提示");

@@ -139,7 +139,7 @@ namespace velveTo.Helper
                                 </tr>
                                 <tr>
                                     <td class='black_14'>
-                                        <span class='black_12'>" + XmlUtil.getNodeValue(rssItemNode, "description") + @"</span>
+                                        <span class='black_12'>" + System.Net.WebUtility.HtmlEncode(XmlUtil.getNodeValue(rssItemNode, "description")) + @"</span>
                                     </td>
                                 </tr>
                                 <tr>

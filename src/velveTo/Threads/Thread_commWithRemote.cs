@@ -52,14 +52,13 @@ namespace velveTo.Threads
                                             break;
                                         }
                                     }
-                                }
-                                if (alreadyInQueue == false)
-                                {
-                                    m = new LocalMessage(msg);
+                                    if (alreadyInQueue == false)
+                                    {
+                                        m = new LocalMessage(msg);
 
-                                    // The Add happens outside the lock on _msgs, so the duplicate
-                                    // check and the insert are not atomic.
-                                    Program._messageManager._msgs.Add(m);
+                                        // Added under the same lock as the duplicate check.
+                                        Program._messageManager._msgs.Add(m);
+                                    }
                                 }
                             }
                         }

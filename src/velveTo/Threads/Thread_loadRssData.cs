@@ -104,7 +104,8 @@ namespace velveTo.Threads {
                             if (link == null) {
                                 link = XmlUtil.getNodeValue(d1, "link");
                             }
-                            if (!link.ToLower().StartsWith("http")) {
+                            // An item without a link keeps none.
+                            if (link != null && !link.ToLower().StartsWith("http")) {
                                 link = "http://" + link;
                             }
 

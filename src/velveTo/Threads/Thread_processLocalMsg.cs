@@ -30,7 +30,12 @@ namespace velveTo.Threads
                     {
                         // Iterates over a copy, oldest first (the poll appends), so that removing
                         // the current message does not disturb the loop.
-                        foreach (LocalMessage lm in Program._messageManager._msgs.ToArray())
+                        LocalMessage[] queued;
+                        lock (Program._messageManager._msgs)
+                        {
+                            queued = Program._messageManager._msgs.ToArray();
+                        }
+                        foreach (LocalMessage lm in queued)
                         {
                             // Only type 4 messages are delivered here, and only when a chat window
                             // for the sender is already open; all others stay queued.
@@ -90,13 +95,16 @@ namespace velveTo.Threads
 
                         // At most one message is marked alarmed per pass, so the sound plays at
                         // most once per pass while unalarmed messages remain.
-                        foreach (LocalMessage lm in Program._messageManager._msgs)
+                        lock (Program._messageManager._msgs)
                         {
-                            if (!lm._alarmed)
+                            foreach (LocalMessage lm in Program._messageManager._msgs)
                             {
-                                need_ding_flag = true;
-                                lm._alarmed = true;
-                                break;
+                                if (!lm._alarmed)
+                                {
+                                    need_ding_flag = true;
+                                    lm._alarmed = true;
+                                    break;
+                                }
                             }
                         }
 
