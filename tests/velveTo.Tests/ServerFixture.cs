@@ -20,10 +20,7 @@ namespace velveTo.Tests
 
         public ServerFixture()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int port = freePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DorbeVoServer.exe");
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + port);
             psi.UseShellExecute = false;
@@ -37,11 +34,16 @@ namespace velveTo.Tests
         /// <summary>An address on 127.0.0.1 where nothing listens: a server that can't be reached.</summary>
         public static string ClosedUrl()
         {
+            return "http://127.0.0.1:" + freePort() + "/";
+        }
+
+        static int freePort()
+        {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            return "http://127.0.0.1:" + port + "/";
+            return port;
         }
 
         /// <summary>Registers a new user and logs in as FrmLogin does, setting Program.currentUser and key.</summary>
