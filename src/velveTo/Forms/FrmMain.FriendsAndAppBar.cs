@@ -137,10 +137,10 @@ namespace velveTo.Forms
             topicTime = DateTime.Now;
             lb_TopicTime.Text = topicTime.Year.ToString() + "年" + topicTime.Month + "月";
             // The range covers the whole month, e.g. March 2024 gives 2024-03-01 to 2024-03-31.
-            DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
-            DateTime n = f.AddMonths(1).AddDays(-1);
-            Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
+            DateTime beginTime = new DateTime(topicTime.Year, topicTime.Month, 1);
+            DateTime endTime = beginTime.AddMonths(1).AddDays(-1);
+            Thread_loadTopicsByTime loadFriendTopics = new Thread_loadTopicsByTime(friendInfo.friend_id, beginTime, endTime);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, loadFriendTopics.run);
         }
 
         private void ll_preMonth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -154,10 +154,10 @@ namespace velveTo.Forms
             // Months are stepped from the month last shown, not from today.
             topicTime = topicTime.AddMonths(-1);
             lb_TopicTime.Text = topicTime.Year.ToString() + "年" + topicTime.Month + "月";
-            DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
-            DateTime n = f.AddMonths(1).AddDays(-1);
-            Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
+            DateTime beginTime = new DateTime(topicTime.Year, topicTime.Month, 1);
+            DateTime endTime = beginTime.AddMonths(1).AddDays(-1);
+            Thread_loadTopicsByTime loadFriendTopics = new Thread_loadTopicsByTime(friendInfo.friend_id, beginTime, endTime);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, loadFriendTopics.run);
         }
 
         private void ll_nextMonth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -170,10 +170,10 @@ namespace velveTo.Forms
             FriendInfo friendInfo = (FriendInfo)node.Tag;
             topicTime = topicTime.AddMonths(1);
             lb_TopicTime.Text = topicTime.Year.ToString() + "年" + topicTime.Month + "月";
-            DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
-            DateTime n = f.AddMonths(1).AddDays(-1);
-            Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
-            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
+            DateTime beginTime = new DateTime(topicTime.Year, topicTime.Month, 1);
+            DateTime endTime = beginTime.AddMonths(1).AddDays(-1);
+            Thread_loadTopicsByTime loadFriendTopics = new Thread_loadTopicsByTime(friendInfo.friend_id, beginTime, endTime);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, loadFriendTopics.run);
         }
 
         private void txt_status_KeyDown(object sender, KeyEventArgs e)
@@ -207,14 +207,14 @@ namespace velveTo.Forms
             txt_friendSelfRemark.Text =  friendInfo.friend.remark;
             topicTime = DateTime.Now;
             lb_TopicTime.Text = topicTime.Year.ToString() + "年" + topicTime.Month + "月";
-            DateTime f = new DateTime(topicTime.Year, topicTime.Month, 1);
-            DateTime n = f.AddMonths(1).AddDays(-1);
-            Thread_loadTopicsByTime rt = new Thread_loadTopicsByTime(friendInfo.friend_id, f, n);
+            DateTime beginTime = new DateTime(topicTime.Year, topicTime.Month, 1);
+            DateTime endTime = beginTime.AddMonths(1).AddDays(-1);
+            Thread_loadTopicsByTime loadFriendTopics = new Thread_loadTopicsByTime(friendInfo.friend_id, beginTime, endTime);
             // Topics and shared bookmarks load on separate worker threads; both still take the
             // remote-call mutex one after the other.
-            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, rt.run);
-            Thread_loadFriendSharedBookmarks rt2 = new Thread_loadFriendSharedBookmarks(friendInfo.friend_id);
-            MiscUtil.startThread(ref m_thdSub_loadFriendSharedBKs,rt2.run);
+            MiscUtil.startThread(ref m_thdSub_loadFriendTopics, loadFriendTopics.run);
+            Thread_loadFriendSharedBookmarks loadFriendSharedBKs = new Thread_loadFriendSharedBookmarks(friendInfo.friend_id);
+            MiscUtil.startThread(ref m_thdSub_loadFriendSharedBKs,loadFriendSharedBKs.run);
         }
 
         private void newFriendToolStripMenuItem_Click(object sender, EventArgs e)
@@ -293,9 +293,9 @@ namespace velveTo.Forms
             {
                 IEUtil.clearAllBookmarks();
             }
-            catch (Exception ech)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖IE收藏夹出错") + ": " + ech.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖IE收藏夹出错") + ": " + ex.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             MemUtil.updateAllStatus(_memPriFoldersRoot, Store_ID.IE, Syn_status.Need_New);
@@ -313,15 +313,15 @@ namespace velveTo.Forms
             {
                 FirefoxUtil.clearAllBookmarks();
             }
-            catch (Exception ech)
+            catch (Exception ex)
             {
-                if (ech.Message == "locked")
+                if (ex.Message == "locked")
                 {
                     System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("系统检测到Firefox正在运行。Firefox收藏夹只有在其关闭的情况下才能覆盖。"), LanguageUtil.translate("请关闭Firefox"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖Firefox收藏夹出错") + ": " + ech.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖Firefox收藏夹出错") + ": " + ex.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
             MemUtil.updateAllStatus(_memPriFoldersRoot, Store_ID.Firefox, Syn_status.Need_New);
@@ -338,9 +338,9 @@ namespace velveTo.Forms
             {
                 ChromeUtil.clearAllBookmarks();
             }
-            catch (Exception ech)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖Chrome收藏夹出错") + ": " + ech.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(LanguageUtil.translate("覆盖Chrome收藏夹出错") + ": " + ex.Message, LanguageUtil.translate("提示"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             MemUtil.updateAllStatus(_memPriFoldersRoot, Store_ID.Chrome, Syn_status.Need_New);
@@ -360,31 +360,30 @@ namespace velveTo.Forms
                 return;
             }
             // The tree is assumed to keep user groups at index 0 and public groups at index 1.
-            TreeNode publicNode = tv_rss.Nodes[0];
-            TreeNode privateNode = tv_rss.Nodes[1];
-            if (publicNode.Nodes.Count == 0)
+            TreeNode privateNode = tv_rss.Nodes[0];
+            TreeNode publicNode = tv_rss.Nodes[1];
+            if (privateNode.Nodes.Count == 0)
             {
                 MessageBox.Show("您还没有定义自己的RSS频道组，请通过右键菜单新建", "提示");
                 return;
             }
             List<RssGroupWrapper> rssGroups = new List<RssGroupWrapper>();
-            foreach (TreeNode node in publicNode.Nodes)
+            foreach (TreeNode node in privateNode.Nodes)
             {
                 RssGroup rg = (RssGroup)node.Tag;
-                RssGroupWrapper rgw = new RssGroupWrapper(rg);
-                rssGroups.Add(rgw);
+                rssGroups.Add(new RssGroupWrapper(rg));
             }
             Rss selected_rss = (Rss)selectedNode.Tag;
             // Level 2 is a channel under a group. A channel in one of the user's own groups is
             // moved; a public one is copied.
-            if (selectedNode.Level == 2 && selectedNode.Parent.Parent == publicNode)//如果是移动
+            if (selectedNode.Level == 2 && selectedNode.Parent.Parent == privateNode)//如果是移动
             {
                 FrmSelectRssGroups frm = new FrmSelectRssGroups(rssGroups);
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
                     RssGroup selectRg = frm.selectedGroup;
                     TreeNode destGroupNode = null;
-                    foreach (TreeNode n in publicNode.Nodes)
+                    foreach (TreeNode n in privateNode.Nodes)
                     {
                         RssGroup rg = (RssGroup)n.Tag;
                         if (rg == selectRg)
@@ -413,14 +412,14 @@ namespace velveTo.Forms
                     destGroupNode.Expand();
                 }
             }
-            else if (selectedNode.Level == 2 && selectedNode.Parent.Parent == privateNode)//如果是复制
+            else if (selectedNode.Level == 2 && selectedNode.Parent.Parent == publicNode)//如果是复制
             {
                 FrmSelectRssGroups frm = new FrmSelectRssGroups(rssGroups);
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
                     RssGroup selectRg = frm.selectedGroup;
                     TreeNode destGroupNode = null;
-                    foreach (TreeNode n in publicNode.Nodes)
+                    foreach (TreeNode n in privateNode.Nodes)
                     {
                         RssGroup rg = (RssGroup)n.Tag;
                         if (rg == selectRg)
@@ -544,7 +543,6 @@ namespace velveTo.Forms
         {//监听系统消息，记录是否有其他窗口在全屏显示
             if (m.Msg == uCallBackMsg)
             {             
-                IntPtr wParam = m.WParam; //参数
                 int lNotifyCode = m.WParam.ToInt32();  //状态码
                 if (lNotifyCode == (int)APIWrapper.ABNotify.ABN_FULLSCREENAPP)
                 {

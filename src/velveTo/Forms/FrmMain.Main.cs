@@ -256,7 +256,7 @@ namespace velveTo.Forms
             // 有待处理的消息时先处理消息（图标在闪烁）
             if (Program._messageManager._msgs.Count > 0)
             {
-                processLastMessage();
+                processOldestMessage();
             }
             else
             {

@@ -40,12 +40,12 @@ namespace velveTo.Forms
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                RssGroup x = new RssGroup();
-                x.name = frm.m_data;
-                x.uid = Program.currentUser.id;
+                RssGroup rssGroup = new RssGroup();
+                rssGroup.name = frm.m_data;
+                rssGroup.uid = Program.currentUser.id;
                 try
                 {
-                    x.id = Program.getProxy().addRssGroup(x, Program.key);
+                    rssGroup.id = Program.getProxy().addRssGroup(rssGroup, Program.key);
                 }
                 catch (Exception ex)
                 {
@@ -54,10 +54,10 @@ namespace velveTo.Forms
                 }
 
                 TreeNode privateNode = tv_rss.Nodes[0];
-                TreeNode newNode = new TreeNode(x.name);
+                TreeNode newNode = new TreeNode(rssGroup.name);
                 newNode.ImageIndex = 9;
                 newNode.SelectedImageIndex = 9;
-                newNode.Tag = x;
+                newNode.Tag = rssGroup;
                 privateNode.Nodes.Add(newNode);
             }
         }
@@ -91,12 +91,12 @@ namespace velveTo.Forms
             int currentGroup;
             if (privateNode.Nodes.Count == 0)   // 私有域还没有节点
             {
-                RssGroup x = new RssGroup();
-                x.name = ConstValue.DEFAULT_RSSGROUP_NAME;
-                x.uid = Program.currentUser.id;
+                RssGroup defaultGroup = new RssGroup();
+                defaultGroup.name = ConstValue.DEFAULT_RSSGROUP_NAME;
+                defaultGroup.uid = Program.currentUser.id;
                 try
                 {
-                    x.id = Program.getProxy().addRssGroup(x, Program.key);
+                    defaultGroup.id = Program.getProxy().addRssGroup(defaultGroup, Program.key);
                 }
                 catch (Exception ex)
                 {
@@ -104,13 +104,13 @@ namespace velveTo.Forms
                     return;
                 }
 
-                TreeNode newNode = new TreeNode(x.name);
+                TreeNode newNode = new TreeNode(defaultGroup.name);
                 newNode.ImageIndex = 9;
                 newNode.SelectedImageIndex = 9;
-                newNode.Tag = x;
+                newNode.Tag = defaultGroup;
                 privateNode.Nodes.Add(newNode);
                 currentGroupNode = newNode;
-                currentGroup = x.id;
+                currentGroup = defaultGroup.id;
             }
             else if (tv_rss.SelectedNode == null
                 || tv_rss.SelectedNode == privateNode
@@ -133,13 +133,13 @@ namespace velveTo.Forms
             FrmAddOrAltRss frm = new FrmAddOrAltRss("新建频道",false);
             if (frm.ShowDialog(this) == DialogResult.OK)
             {
-                Rss x = new Rss();
-                x.gid = currentGroup;
-                x.name = frm.txt_name.Text.Trim();
-                x.url = frm.txt_url.Text.Trim();
+                Rss rss = new Rss();
+                rss.gid = currentGroup;
+                rss.name = frm.txt_name.Text.Trim();
+                rss.url = frm.txt_url.Text.Trim();
                 try
                 {
-                    x.id = Program.getProxy().addRss(x, Program.key);
+                    rss.id = Program.getProxy().addRss(rss, Program.key);
                 }
                 catch (Exception ex)
                 {
@@ -147,10 +147,10 @@ namespace velveTo.Forms
                     return;
                 }
 
-                TreeNode newNode = new TreeNode(x.name);
+                TreeNode newNode = new TreeNode(rss.name);
                 newNode.ImageIndex = 10;
                 newNode.SelectedImageIndex = 10;
-                newNode.Tag = x;
+                newNode.Tag = rss;
                 currentGroupNode.Nodes.Add(newNode);
                 currentGroupNode.Parent.Expand();
                 currentGroupNode.Expand();
@@ -164,12 +164,12 @@ namespace velveTo.Forms
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TreeNode n = tv_rss.SelectedNode;
-            TreeNode publicNode = tv_rss.Nodes[0];
+            TreeNode privateNode = tv_rss.Nodes[0];
             if (n == null)
             {
                 return;
             }
-            if (!isRssNodeBelongToPrivate(tv_rss.SelectedNode) || n == publicNode)
+            if (!isRssNodeBelongToPrivate(tv_rss.SelectedNode) || n == privateNode)
             {
                 return;
             }
@@ -177,15 +177,15 @@ namespace velveTo.Forms
             {
                 if (MessageBox.Show("确实要删除选中的频道？","确认",MessageBoxButtons.OKCancel,MessageBoxIcon.Question)==DialogResult.OK)
                 {
-                    Rss r1 = (Rss)n.Tag;
+                    Rss rss = (Rss)n.Tag;
                     try
                     {
-                        MemRss.delLocalFile(r1);
-                        Program.getProxy().delRssAsync(r1.id, Program.key);
+                        MemRss.delLocalFile(rss);
+                        Program.getProxy().delRssAsync(rss.id, Program.key);
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
-                        Console.WriteLine(e1.Message);
+                        Console.WriteLine(ex.Message);
                     }
                     n.Remove();
                 }
@@ -194,19 +194,19 @@ namespace velveTo.Forms
             {
                 if (MessageBox.Show("确实要删除选中的频道组？", "确认", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    RssGroup g1 = (RssGroup)n.Tag;
+                    RssGroup group = (RssGroup)n.Tag;
                     try
                     {
-                        foreach (TreeNode n1 in n.Nodes)
+                        foreach (TreeNode channelNode in n.Nodes)
                         {
-                            Rss r1 = (Rss)n1.Tag;
-                            MemRss.delLocalFile(r1);
+                            Rss rss = (Rss)channelNode.Tag;
+                            MemRss.delLocalFile(rss);
                         }
-                        Program.getProxy().delRssGroupAsync(g1.id, Program.key);
+                        Program.getProxy().delRssGroupAsync(group.id, Program.key);
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
-                        Console.WriteLine(e1.Message);
+                        Console.WriteLine(ex.Message);
                     }
                     n.Remove();
                 }
@@ -226,25 +226,25 @@ namespace velveTo.Forms
             }
             if (n.Tag.GetType() == typeof(Rss))
             {
-                Rss x = (Rss)n.Tag;
+                Rss rss = (Rss)n.Tag;
                 bool isReadOnly = !isRssNodeBelongToPrivate(n);
                 FrmAddOrAltRss frm = new FrmAddOrAltRss("查看/修改频道信息", isReadOnly);
-                frm.txt_name.Text = x.name;
-                frm.txt_url.Text = x.url;
+                frm.txt_name.Text = rss.name;
+                frm.txt_url.Text = rss.url;
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (frm.txt_name.Text.Trim() != x.name ||
-                        frm.txt_url.Text.Trim() != x.url)
+                    if (frm.txt_name.Text.Trim() != rss.name ||
+                        frm.txt_url.Text.Trim() != rss.url)
                     {
-                        x.name = frm.txt_name.Text.Trim();
-                        x.url = frm.txt_url.Text.Trim();
+                        rss.name = frm.txt_name.Text.Trim();
+                        rss.url = frm.txt_url.Text.Trim();
                         try
                         {
-                            Program.getProxy().updateRssAsync(x, Program.key);
+                            Program.getProxy().updateRssAsync(rss, Program.key);
                         }
                         catch { }
 
-                        n.Text = x.name;
+                        n.Text = rss.name;
                     }
                 }
             }
@@ -287,11 +287,11 @@ namespace velveTo.Forms
             lv_rss.Items.Clear();
             if (n.Tag.GetType() == typeof(Rss))
             {
-                Rss r1 = (Rss)n.Tag;
-                setTreeNodeText(n,r1.name + "(...)");
-                txt_channelName.Text = r1.name;
-                Thread_loadRssData t1 = new Thread_loadRssData(n);
-                MiscUtil.startThread(ref m_thdSub_loadRssData, t1.run);
+                Rss rss = (Rss)n.Tag;
+                setTreeNodeText(n,rss.name + "(...)");
+                txt_channelName.Text = rss.name;
+                Thread_loadRssData loadRssData = new Thread_loadRssData(n);
+                MiscUtil.startThread(ref m_thdSub_loadRssData, loadRssData.run);
             }
             else
             {
@@ -310,9 +310,9 @@ namespace velveTo.Forms
             }
             else
             {
-                foreach (TreeNode n0 in tv_friends.Nodes)
+                foreach (TreeNode groupNode in tv_friends.Nodes)
                 {
-                    foreach (TreeNode n in n0.Nodes)
+                    foreach (TreeNode n in groupNode.Nodes)
                     {
                         FriendInfo data = (FriendInfo)n.Tag;
                         if (friend_statuses.ContainsKey(data.friend_id))
@@ -603,10 +603,10 @@ namespace velveTo.Forms
             m_isUserOnline = true;
             notifyIcon.Icon = m_IconOnline;
 
-            Thread_commWithRemote t1 = new Thread_commWithRemote();
-            MiscUtil.startThread(ref m_thdSub_commWithRemote, t1.run);
-            Thread_processLocalMsg t2 = new Thread_processLocalMsg();
-            MiscUtil.startThread(ref m_thdSub_processLocalMsg, t2.run);
+            Thread_commWithRemote commWithRemote = new Thread_commWithRemote();
+            MiscUtil.startThread(ref m_thdSub_commWithRemote, commWithRemote.run);
+            Thread_processLocalMsg processLocalMsg = new Thread_processLocalMsg();
+            MiscUtil.startThread(ref m_thdSub_processLocalMsg, processLocalMsg.run);
         }
         /// <summary>
         /// 被动断开连接
@@ -838,18 +838,18 @@ namespace velveTo.Forms
             {
                 imageList_large.Images.RemoveAt(j);
             }
-            foreach (ListViewItem _view in lv_bookmark.Items)
+            foreach (ListViewItem item in lv_bookmark.Items)
             {
-                if (_view.Tag.GetType() == typeof(MemBookmark))
+                if (item.Tag.GetType() == typeof(MemBookmark))
                 {
-                    MemBookmark mb = (MemBookmark)_view.Tag;
+                    MemBookmark mb = (MemBookmark)item.Tag;
                     if (mb._data.share == (int)ShareType.Only_Me)
                     {
-                        _view.ImageIndex = 1;
+                        item.ImageIndex = 1;
                     }
                     else
                     {
-                        _view.ImageIndex = 2;
+                        item.ImageIndex = 2;
                     }
                 }
             }
@@ -928,8 +928,8 @@ namespace velveTo.Forms
 
             for (int i = 0; i < m_thdSub_getWebThumbnails.Length; i++)
             {
-                Thread_getWebThumbnail t2 = new Thread_getWebThumbnail(i, reuseOldSnap, 120, 120, 640, 640);
-                m_thdSub_getWebThumbnails[i] = new Thread(new ThreadStart(t2.loading));
+                Thread_getWebThumbnail getWebThumbnail = new Thread_getWebThumbnail(i, reuseOldSnap, 120, 120, 640, 640);
+                m_thdSub_getWebThumbnails[i] = new Thread(new ThreadStart(getWebThumbnail.loading));
                 m_thdSub_getWebThumbnails[i].IsBackground = true;
                 m_thdSub_getWebThumbnails[i].Start();
             }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using velveTo.Entities;
+using velveTo.Enum;
 using velveTo.Helper;
 using velveTo.MemEntity;
 using velveTo.Public;
@@ -20,14 +21,14 @@ namespace velveTo.Forms {
         /// Handles only the oldest entry (the first) in the shared message list and removes it at the end once
         /// the server delete call has not thrown, so each call consumes at most one message.
         /// </summary>
-        private void processLastMessage() {
+        private void processOldestMessage() {
             if (Program._messageManager._msgs.Count == 0) {
                 return;
             }
             else {
                 // The list is not empty here, so 0 is a valid index. The poll appends, oldest first.
-                LocalMessage lastMsg = Program._messageManager._msgs[0];
-                User sender = lastMsg._msg.sender;
+                LocalMessage oldestMsg = Program._messageManager._msgs[0];
+                User sender = oldestMsg._msg.sender;
                 // 缓冲发送人的信息
                 if (Program._bufferManager._user_buffer.ContainsKey(sender.id)) {
                     Program._bufferManager._user_buffer[sender.id] = sender;
@@ -36,12 +37,12 @@ namespace velveTo.Forms {
                 }
 
                 // 请求类＿添加好友请求
-                if (lastMsg._msg.type == 1) {
+                if (oldestMsg._msg.type == (int)Message_Type.Apply_add_friend) {
                     // Request content has the form "text|group id". Only the part before the last
                     // '|' is shown, so "hi|there|5" shows "hi|there". Content without a '|' gives
                     // -1 here, and Substring throws.
-                    int pos = lastMsg._msg.content.LastIndexOf("|");
-                    string content_part1 = lastMsg._msg.content.Substring(0, pos);
+                    int pos = oldestMsg._msg.content.LastIndexOf("|");
+                    string content_part1 = oldestMsg._msg.content.Substring(0, pos);
 
                     FrmConfirmFriend frm = new FrmConfirmFriend(sender, content_part1);
                     // The dialog is modal, so the rest of the message handling waits until the
@@ -52,13 +53,13 @@ namespace velveTo.Forms {
                         // 向客户端发送应答
                         Message sendMsg = new Message();
                         sendMsg.sender_id = Program.currentUser.id;
-                        sendMsg.target_id = lastMsg._msg.sender_id;
+                        sendMsg.target_id = oldestMsg._msg.sender_id;
                         // Type 2 tells the requester that the request was accepted.
-                        sendMsg.type = 2;
+                        sendMsg.type = (int)Message_Type.Agree_add_friend;
                         sendMsg.create_time = DateTime.Now;
                         // The original content is sent back unchanged, so the "|group id" suffix
                         // returns to the requester. The type 2 branch below reads it from there.
-                        sendMsg.content = lastMsg._msg.content;
+                        sendMsg.content = oldestMsg._msg.content;
                         try {
                             Program.getProxy().addMessageAsync(sendMsg, Program.key);
                             // The reverse friendship is added only when the user ticks the option.
@@ -84,12 +85,12 @@ namespace velveTo.Forms {
                         // 向客户端发送拒绝
                         Message sendMsg = new Message();
                         sendMsg.sender_id = Program.currentUser.id;
-                        sendMsg.target_id = lastMsg._msg.sender_id;
+                        sendMsg.target_id = oldestMsg._msg.sender_id;
                         // Type 3 tells the requester that the request was refused. No local friend
                         // data changes.
-                        sendMsg.type = 3;
+                        sendMsg.type = (int)Message_Type.Refuse_add_friend;
                         sendMsg.create_time = DateTime.Now;
-                        sendMsg.content = lastMsg._msg.content;
+                        sendMsg.content = oldestMsg._msg.content;
                         try {
                             Program.getProxy().addMessageAsync(sendMsg, Program.key);
                         } catch (Exception) {
@@ -97,13 +98,13 @@ namespace velveTo.Forms {
                     }
                 }
                 // 应答类＿对方同意添加
-                else if (lastMsg._msg.type == 2) {
+                else if (oldestMsg._msg.type == (int)Message_Type.Agree_add_friend) {
                     MessageBox.Show(sender.name + " " + LanguageUtil.translate("同意了你的添加好友请求"), LanguageUtil.translate("提示"));
 
                     // Takes everything after the last '|' as the group id. For "hi|7" pos is 2 and
                     // idstr is "7". A non-numeric tail makes int.Parse throw.
-                    int pos = lastMsg._msg.content.LastIndexOf("|");
-                    string idstr = lastMsg._msg.content.Substring(pos + 1, lastMsg._msg.content.Length - pos - 1);
+                    int pos = oldestMsg._msg.content.LastIndexOf("|");
+                    string idstr = oldestMsg._msg.content.Substring(pos + 1, oldestMsg._msg.content.Length - pos - 1);
                     int group_id = int.Parse(idstr);
                     // 如果传递过来的group_id不在group列表里，则将其变为默认的组
                     bool containGroupId = false;
@@ -131,7 +132,7 @@ namespace velveTo.Forms {
                     }
 
                     FriendInfo newFriendInfo = new FriendInfo();
-                    newFriendInfo.friend_id = lastMsg._msg.sender_id;
+                    newFriendInfo.friend_id = oldestMsg._msg.sender_id;
                     newFriendInfo.group_id = group_id;
                     newFriendInfo.remark = sender.name;
                     newFriendInfo.friend = sender;
@@ -171,39 +172,39 @@ namespace velveTo.Forms {
                     }
                 }
                 // 应答类＿对方拒绝添加
-                else if (lastMsg._msg.type == 3) {
+                else if (oldestMsg._msg.type == (int)Message_Type.Refuse_add_friend) {
                     MessageBox.Show(sender.name + LanguageUtil.translate("拒绝了您的添加好友请求"), LanguageUtil.translate("提示"));
                 }
                 // 聊天＿聊天
-                else if (lastMsg._msg.type == 4) {
+                else if (oldestMsg._msg.type == (int)Message_Type.User_message) {
                     // 收到消息将聊天框弹出
-                    FrmChat frmChat = findChatForm(lastMsg._msg.sender_id);
+                    FrmChat frmChat = findChatForm(oldestMsg._msg.sender_id);
                     if (frmChat == null) {
-                        frmChat = newChatForm(lastMsg._msg.sender_id, null);
+                        frmChat = newChatForm(oldestMsg._msg.sender_id, null);
                     }
                     frmChat.Show();
                     // needAlarm is true, so the incoming message also plays the sound.
-                    showMsgInChatForm(frmChat, lastMsg._msg, true);
+                    showMsgInChatForm(frmChat, oldestMsg._msg, true);
                     frmChat.Activate();
-                } else if (lastMsg._msg.type == 0) {
-                    MessageBox.Show(lastMsg._msg.content, "系统消息");
+                } else if (oldestMsg._msg.type == (int)Message_Type.System_message) {
+                    MessageBox.Show(oldestMsg._msg.content, "系统消息");
                 }
                 else {
-                    MessageBox.Show(LanguageUtil.translate("未知的消息类型") + ": " + lastMsg._msg.type + ". " + LanguageUtil.translate("请更新你的XXMark版本"), LanguageUtil.translate("提示"));
+                    MessageBox.Show(LanguageUtil.translate("未知的消息类型") + ": " + oldestMsg._msg.type + ". " + LanguageUtil.translate("请更新你的XXMark版本"), LanguageUtil.translate("提示"));
                 }
 
                 // The server-side copy is deleted only after the message has been handled.
                 try {
                     // 执行删除消息的操作,  删除服务端的缓冲数据
-                    Console.WriteLine("Deleting message with id = " + lastMsg._msg.id + "...");
-                    Program.getProxy().delMessageAsync(lastMsg._msg.id, Program.key);
+                    Console.WriteLine("Deleting message with id = " + oldestMsg._msg.id + "...");
+                    Program.getProxy().delMessageAsync(oldestMsg._msg.id, Program.key);
                     Console.WriteLine("done");
                     // 删除成功则先删除本地数据，再记录消息id
                     lock (Program._messageManager._msgs) {
-                        Program._messageManager._msgs.Remove(lastMsg);
+                        Program._messageManager._msgs.Remove(oldestMsg);
                         // The id is recorded only once. Fetching skips ids already in this list.
-                        if (Program._messageManager._dealed_msgIDs.Contains(lastMsg._msg.id) == false) {
-                            Program._messageManager._dealed_msgIDs.Add(lastMsg._msg.id);
+                        if (Program._messageManager._dealed_msgIDs.Contains(oldestMsg._msg.id) == false) {
+                            Program._messageManager._dealed_msgIDs.Add(oldestMsg._msg.id);
                         }
                     }
                 } catch (Exception) {
@@ -779,9 +780,9 @@ namespace velveTo.Forms {
             }
             // The user must already be in the buffer. If not, this throws rather than returning
             // null.
-            User friendInfo = Program._bufferManager.getUserByID(friend_id);
-            if (friendInfo != null) {
-                FrmChat frm = new FrmChat(friendInfo, friend_remark);
+            User friendUser = Program._bufferManager.getUserByID(friend_id);
+            if (friendUser != null) {
+                FrmChat frm = new FrmChat(friendUser, friend_remark);
                 // The window is tracked until delChatForm removes it. A stale entry would block a
                 // new window for that friend.
                 m_frmChats.Add(frm);
@@ -808,8 +809,7 @@ namespace velveTo.Forms {
             // the colour and indent.
             frmChat.txt_history.SelectionStart = frmChat.txt_history.TextLength;
             // Character set 134 is the GB2312 charset.
-            Font lastFont = new Font("NSimSun", 9, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
-            frmChat.txt_history.Font = lastFont;
+            frmChat.txt_history.Font = new Font("NSimSun", 9, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
             frmChat.txt_history.SelectionColor = Color.OrangeRed;
             frmChat.txt_history.SelectionIndent = 5;
             frmChat.txt_history.AppendText(frmChat._chater.name + " " + msg.create_time.ToShortDateString() + " " + msg.create_time.ToShortTimeString() + "\r\n");
