@@ -216,32 +216,32 @@ namespace velveTo.Extentions
             FolderOrUrl targetFolder;
             List<string> targetFolderPath;
             bool isUpdateRecursion;
-            string parentFolderName;
+            string lastSegment;
             FolderOrUrl parentFolder;
             FolderOrUrl targetBookmark;
-            foreach (MemPriFolder temp in parentMemFolder.subFolders)
+            foreach (MemPriFolder memFolder in parentMemFolder.subFolders)
             {
                 targetFolder = null;
                 targetFolderPath = null;
                 isUpdateRecursion = true;
                 // Only the Chrome slot drives the work done here. The other store slots are never
                 // read in this method.
-                switch (temp.status[(int)Store_ID.Chrome])
+                switch (memFolder.status[(int)Store_ID.Chrome])
                 {
                     case Syn_status.Need_New://创建文件夹
-                        targetFolderPath = getTraceRouteOfFolder(temp);//查找需要创建的文件夹的索引
+                        targetFolderPath = getTraceRouteOfFolder(memFolder);//查找需要创建的文件夹的索引
                         // Need_New only makes sure the folder path exists in Chrome. The folder's
                         // bookmarks are handled when the recursion reaches them.
                         createFolderIfNotExist(targetFolderPath, bookmark_bar);//如果缺乏某些文件夹则创建之
-                        temp.Chrome_traceRoute = getTraceRouteOfFolder(temp);
-                        temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
+                        memFolder.Chrome_traceRoute = getTraceRouteOfFolder(memFolder);
+                        memFolder.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
                     case Syn_status.Need_Update://移动再创建
                         // Chrome_traceRoute is the path recorded at load time or at the last sync.
                         // It can be null for a folder never placed in Chrome, and the lookup then
                         // fails.
-                        targetFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);//在chrome中获取现在文件夹对象
-                        targetFolderPath = getTraceRouteOfFolder(temp);//查找需要移动至的文件夹路径
+                        targetFolder = getFolderFromTraceRoute(memFolder.Chrome_traceRoute,bookmark_bar);//在chrome中获取现在文件夹对象
+                        targetFolderPath = getTraceRouteOfFolder(memFolder);//查找需要移动至的文件夹路径
                         if (targetFolder == null)//移动源路径不存在创建之
                         {
                             // Creating the target path here does not stop moveFolder below.
@@ -249,33 +249,33 @@ namespace velveTo.Extentions
                             // it simply creates the path a second time.
                             createFolderIfNotExist(targetFolderPath, bookmark_bar);//如果缺乏某些文件夹则创建之
                         }
-                        moveFolder(temp.Chrome_traceRoute,targetFolderPath,bookmark_bar);
-                        rebaseTraceRoutes(temp, temp.Chrome_traceRoute, targetFolderPath);//其下对象记录的路径随之改变
-                        temp.Chrome_traceRoute = targetFolderPath;
-                        temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
+                        moveFolder(memFolder.Chrome_traceRoute,targetFolderPath,bookmark_bar);
+                        rebaseTraceRoutes(memFolder, memFolder.Chrome_traceRoute, targetFolderPath);//其下对象记录的路径随之改变
+                        memFolder.Chrome_traceRoute = targetFolderPath;
+                        memFolder.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
                     case Syn_status.Need_Delete://移除文件夹
-                        if (temp.Chrome_traceRoute != null)
+                        if (memFolder.Chrome_traceRoute != null)
                         {
-                            targetFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);//在chrome中获取现在文件夹对象
+                            targetFolder = getFolderFromTraceRoute(memFolder.Chrome_traceRoute,bookmark_bar);//在chrome中获取现在文件夹对象
                             if (targetFolder != null)
                             {
-                                // The "parentFolderName" is actually the folder's own last path
-                                // segment. It is removed so that the parent can be looked up, then
+                                // The last path segment is the folder's own name. It is
+                                // removed so that the parent can be looked up, then
                                 // appended again so that the stored path is restored.
-                                parentFolderName = temp.Chrome_traceRoute[temp.Chrome_traceRoute.Count - 1];
-                                temp.Chrome_traceRoute.RemoveAt(temp.Chrome_traceRoute.Count - 1);
-                                parentFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);//获取现在父文件夹对象
-                                temp.Chrome_traceRoute.Add(parentFolderName);
+                                lastSegment = memFolder.Chrome_traceRoute[memFolder.Chrome_traceRoute.Count - 1];
+                                memFolder.Chrome_traceRoute.RemoveAt(memFolder.Chrome_traceRoute.Count - 1);
+                                parentFolder = getFolderFromTraceRoute(memFolder.Chrome_traceRoute,bookmark_bar);//获取现在父文件夹对象
+                                memFolder.Chrome_traceRoute.Add(lastSegment);
 
                                 // Removing the Chrome node drops its whole subtree. That is why
                                 // the recursion is skipped for this folder below.
                                 parentFolder.children.Remove(targetFolder);//删除该文件夹
                                 
                             }
-                            temp.Chrome_traceRoute = null;//删除文件夹对应的索引
+                            memFolder.Chrome_traceRoute = null;//删除文件夹对应的索引
                         }
-                        temp.status[(int)Store_ID.Chrome]=Syn_status.Deleted;//更新此节点为已经删除状态
+                        memFolder.status[(int)Store_ID.Chrome]=Syn_status.Deleted;//更新此节点为已经删除状态
                         // After a folder is deleted, its children's Chrome statuses are left
                         // untouched, because they are not visited.
                         isUpdateRecursion = false;
@@ -294,60 +294,60 @@ namespace velveTo.Extentions
                 Program.frmMain.updateProcessInfo("更新Chrome收藏夹：" + ConstValue.generateProcessInfo(count_folder, count_bookmark));
                 if (isUpdateRecursion)
                 {
-                    doUpdateData(temp, bookmark_bar);//递归调用该函数
+                    doUpdateData(memFolder, bookmark_bar);//递归调用该函数
                 }
             }
-            foreach (MemBookmark temp in parentMemFolder.bookmarks)
+            foreach (MemBookmark memBookmark in parentMemFolder.bookmarks)
             {
                 targetBookmark = null;
                 targetFolderPath = null;
-                switch (temp.status[(int)Store_ID.Chrome])
+                switch (memBookmark.status[(int)Store_ID.Chrome])
                 {
                     case Syn_status.Need_New:
-                        targetFolderPath = getTraceRouteOfBookmark(temp);
-                        createBookmarkIfNotExist(targetFolderPath, temp._data, bookmark_bar);
-                        temp.Chrome_traceRoute = targetFolderPath;
-                        temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
+                        targetFolderPath = getTraceRouteOfBookmark(memBookmark);
+                        createBookmarkIfNotExist(targetFolderPath, memBookmark._data, bookmark_bar);
+                        memBookmark.Chrome_traceRoute = targetFolderPath;
+                        memBookmark.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
                     case Syn_status.Need_Update:
-                        targetBookmark = getBookmarkFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);
+                        targetBookmark = getBookmarkFromTraceRoute(memBookmark.Chrome_traceRoute,bookmark_bar);
 
-                        targetFolderPath = getTraceRouteOfBookmark(temp);
+                        targetFolderPath = getTraceRouteOfBookmark(memBookmark);
                         // If the old Chrome node is gone, the bookmark is recreated at the new
                         // path with the current name and url. Otherwise the existing node is moved
                         // and renamed.
                         if (targetBookmark == null)//移动源路径不存在创建之
                         {
-                            createBookmarkIfNotExist(targetFolderPath, temp._data, bookmark_bar);
+                            createBookmarkIfNotExist(targetFolderPath, memBookmark._data, bookmark_bar);
                         }
                         else
                         {
-                            moveBookmark(temp.Chrome_traceRoute, targetFolderPath,temp._data, bookmark_bar);
+                            moveBookmark(memBookmark.Chrome_traceRoute, targetFolderPath,memBookmark._data, bookmark_bar);
                         }
 
-                        temp.Chrome_traceRoute = targetFolderPath;
-                        temp.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
+                        memBookmark.Chrome_traceRoute = targetFolderPath;
+                        memBookmark.status[(int)Store_ID.Chrome] = Syn_status.Synchronized;//更新此节点为已经同步状态
                         break;
                     case Syn_status.Need_Delete:
                         // Unlike the folder branch, the trace route is set to null even when it
                         // was already null.
-                        if (temp.Chrome_traceRoute != null)
+                        if (memBookmark.Chrome_traceRoute != null)
                         {
-                            targetBookmark = getBookmarkFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);
+                            targetBookmark = getBookmarkFromTraceRoute(memBookmark.Chrome_traceRoute,bookmark_bar);
                             if (targetBookmark != null)
                             {
                                 // The last segment is the bookmark's own name. It is removed and
                                 // then put back so that the owning folder can be looked up.
-                                parentFolderName = temp.Chrome_traceRoute[temp.Chrome_traceRoute.Count - 1];
-                                temp.Chrome_traceRoute.RemoveAt(temp.Chrome_traceRoute.Count - 1);
-                                parentFolder = getFolderFromTraceRoute(temp.Chrome_traceRoute,bookmark_bar);
-                                temp.Chrome_traceRoute.Add(parentFolderName);
+                                lastSegment = memBookmark.Chrome_traceRoute[memBookmark.Chrome_traceRoute.Count - 1];
+                                memBookmark.Chrome_traceRoute.RemoveAt(memBookmark.Chrome_traceRoute.Count - 1);
+                                parentFolder = getFolderFromTraceRoute(memBookmark.Chrome_traceRoute,bookmark_bar);
+                                memBookmark.Chrome_traceRoute.Add(lastSegment);
 
                                 parentFolder.children.Remove(targetBookmark);//删除该书签
                             }
                         }
-                        temp.Chrome_traceRoute = null;
-                        temp.status[(int)Store_ID.Chrome] = Syn_status.Deleted;//更新此节点为已经删除状态
+                        memBookmark.Chrome_traceRoute = null;
+                        memBookmark.status[(int)Store_ID.Chrome] = Syn_status.Deleted;//更新此节点为已经删除状态
                         break;
                     case Syn_status.Synchronized://此节点已经同步状态略过之
                         break;
@@ -377,20 +377,20 @@ namespace velveTo.Extentions
 
             // The old and new lists are mutated and then restored, because the lookup helpers take
             // the whole list as the path. Callers see the same contents afterwards.
-            string oldParentFolderName = oldTraceRoute[oldTraceRoute.Count - 1];
+            string oldName = oldTraceRoute[oldTraceRoute.Count - 1];
             oldTraceRoute.RemoveAt(oldTraceRoute.Count - 1);
             FolderOrUrl oldParentFolder = getFolderFromTraceRoute(oldTraceRoute,bookmark_bar);
-            oldTraceRoute.Add(oldParentFolderName);
+            oldTraceRoute.Add(oldName);
             
             // If oldParentFolder resolves to null this throws. That happens when the old path has
             // one element: removing it leaves an empty route, and the lookup then returns null
             // rather than the bar.
             oldParentFolder.children.Remove(oldFolder);
 
-            string newParentFolderName = newTraceRoute[newTraceRoute.Count - 1];
+            string newName = newTraceRoute[newTraceRoute.Count - 1];
             newTraceRoute.RemoveAt(newTraceRoute.Count - 1);
             FolderOrUrl newParentFolder = getFolderFromTraceRoute(newTraceRoute, bookmark_bar);
-            newTraceRoute.Add(newParentFolderName);
+            newTraceRoute.Add(newName);
             
             //targetBookmark中的name与fid/pid均不需要改变
             newParentFolder.children.Add(oldFolder);
@@ -402,26 +402,25 @@ namespace velveTo.Extentions
         private static void moveBookmark(List<string> oldTraceRoute, List<string> newTraceRoute, Bookmark bookmark, FolderOrUrl bookmark_bar)
         {
             FolderOrUrl oldBookmark = null;
-            FolderOrUrl newBookmark = null;
             // The mutate-and-restore steps work as in moveFolder. Here the last segment is the
             // bookmark title.
             oldBookmark = getBookmarkFromTraceRoute(oldTraceRoute, bookmark_bar);
             if (oldBookmark == null)
             {
-                newBookmark = createBookmarkIfNotExist(newTraceRoute, bookmark, bookmark_bar);
+                createBookmarkIfNotExist(newTraceRoute, bookmark, bookmark_bar);
                 return;
             }
-            string oldParentFolderName = oldTraceRoute[oldTraceRoute.Count - 1];
+            string oldName = oldTraceRoute[oldTraceRoute.Count - 1];
             oldTraceRoute.RemoveAt(oldTraceRoute.Count - 1);
             FolderOrUrl oldParentFolder = getFolderFromTraceRoute(oldTraceRoute, bookmark_bar);
-            oldTraceRoute.Add(oldParentFolderName);
+            oldTraceRoute.Add(oldName);
 
             oldParentFolder.children.Remove(oldBookmark);
 
-            string newParentFolderName = newTraceRoute[newTraceRoute.Count - 1];
+            string newName = newTraceRoute[newTraceRoute.Count - 1];
             newTraceRoute.RemoveAt(newTraceRoute.Count - 1);
             FolderOrUrl newParentFolder = getFolderFromTraceRoute(newTraceRoute, bookmark_bar);
-            newTraceRoute.Add(newParentFolderName);
+            newTraceRoute.Add(newName);
             
             //targetBookmark中的fid/pid均不需要改变，Url可能已经改变
             newParentFolder.children.Add(oldBookmark);
@@ -589,38 +588,38 @@ namespace velveTo.Extentions
         /// <returns></returns>
         private static FolderOrUrl createFolderIfNotExist(List<string> traceRoute, FolderOrUrl bookmark_bar)
         {
-            FolderOrUrl parentFolder = null;
-            FolderOrUrl targetFolder = bookmark_bar;//根结点
+            FolderOrUrl targetFolder = null;
+            FolderOrUrl parentFolder = bookmark_bar;//根结点
             // Each missing segment is created as an empty folder with id 0, which Chrome would
             // have to assign.
             for (int i = 0; i < traceRoute.Count; i++)
             {
-                parentFolder = null;
-                foreach (FolderOrUrl temp in targetFolder.children)
+                targetFolder = null;
+                foreach (FolderOrUrl temp in parentFolder.children)
                 {
                     if (temp.type.ToLower() == "folder" &&
                         temp.name == traceRoute[i])
                     {
-                        parentFolder = temp;
+                        targetFolder = temp;
                         break;
                     }
                 }
-                if (parentFolder == null)//如果名称无匹配对象（文件或文件夹）则在当前对象中新建
+                if (targetFolder == null)//如果名称无匹配对象（文件或文件夹）则在当前对象中新建
                 {
-                    parentFolder = new FolderOrUrl();
-                    parentFolder.name = traceRoute[i];
-                    parentFolder.type = "folder";
+                    targetFolder = new FolderOrUrl();
+                    targetFolder.name = traceRoute[i];
+                    targetFolder.type = "folder";
                     // The timestamps are Windows FILETIME values in local time, in 100 ns ticks
                     // since 1601. For example, ToFileTime() returns about 1.3e17.
-                    parentFolder.date_added = DateTime.Now.ToFileTime();
-                    parentFolder.date_modified = DateTime.Now.ToFileTime();
-                    parentFolder.children = new List<FolderOrUrl>();
-                    targetFolder.children.Add(parentFolder);
+                    targetFolder.date_added = DateTime.Now.ToFileTime();
+                    targetFolder.date_modified = DateTime.Now.ToFileTime();
+                    targetFolder.children = new List<FolderOrUrl>();
+                    parentFolder.children.Add(targetFolder);
                 }
-                targetFolder = parentFolder;
+                parentFolder = targetFolder;
             }
             // An empty route returns null here rather than bookmark_bar.
-            return parentFolder;
+            return targetFolder;
         }
 
         /// <summary>
@@ -681,14 +680,14 @@ namespace velveTo.Extentions
                 return;
             // These are HKCR keys opened for write. This needs sufficient rights, and OpenSubKey
             // returns null if a key is absent.
-            RegistryKey IE_Default_Addr = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\command", true);
-            RegistryKey IE_Default_Name = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\ddeexec\Application", true);
+            RegistryKey commandKey = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\command", true);
+            RegistryKey ddeApplicationKey = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\ddeexec\Application", true);
             // The command line has the form "<chrome path>" -- "%1". The shell substitutes the URL
             // for %1.
-            IE_Default_Addr.SetValue(null, "\"" + Configuration.chromeExePath + "\" -- \"%1\"");
-            IE_Default_Name.SetValue(null, "Chrome");
-            IE_Default_Addr.Close();
-            IE_Default_Name.Close();
+            commandKey.SetValue(null, "\"" + Configuration.chromeExePath + "\" -- \"%1\"");
+            ddeApplicationKey.SetValue(null, "Chrome");
+            commandKey.Close();
+            ddeApplicationKey.Close();
         }
 
         /// <summary>
@@ -702,19 +701,19 @@ namespace velveTo.Extentions
             }
             TextReader tr = System.IO.File.OpenText(getBookmarkFilePath());
 
-            ChromeBookmark bookmark = null;
+            ChromeBookmark chromeBookmark = null;
             string json = tr.ReadToEnd();
             tr.Close();
-            bookmark = JsonConvert.DeserializeObject<ChromeBookmark>(json);
+            chromeBookmark = JsonConvert.DeserializeObject<ChromeBookmark>(json);
 
             // Iterates backwards so that removing an item does not shift the items not yet
             // visited. Only bookmark_bar is cleared; the other root is kept.
-            for (int i = bookmark.roots.bookmark_bar.children.Count - 1; i >= 0; i--)
+            for (int i = chromeBookmark.roots.bookmark_bar.children.Count - 1; i >= 0; i--)
             {
-                FolderOrUrl child = bookmark.roots.bookmark_bar.children[i];
-                bookmark.roots.bookmark_bar.children.Remove(child);//删除对象
+                FolderOrUrl child = chromeBookmark.roots.bookmark_bar.children[i];
+                chromeBookmark.roots.bookmark_bar.children.Remove(child);//删除对象
             }
-            saveBookmark(bookmark);
+            saveBookmark(chromeBookmark);
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace velveTo.Extentions
                         memPriSubFolder = tmpSubFolder;
                         // The folder already exists in IE, so only the IE slot is marked in sync;
                         // the other stores keep their state.
-                        memPriSubFolder.status[1] = Enum.Syn_status.Synchronized;
+                        memPriSubFolder.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         break;
                     }
                 }
@@ -104,7 +104,7 @@ namespace velveTo.Extentions
                     {
                         memPriSubFolder.status[i] = Enum.Syn_status.Need_New;
                     }
-                    memPriSubFolder.status[1] = Enum.Syn_status.Synchronized;
+                    memPriSubFolder.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                     parentMemFolder.subFolders.Add(memPriSubFolder);
                 }
                 count_folder++;
@@ -135,7 +135,7 @@ namespace velveTo.Extentions
                         if (tmpBk._data.name == bookmarkName)
                         {
                             memBookmark = tmpBk;
-                            memBookmark.status[1] = Enum.Syn_status.Synchronized;
+                            memBookmark.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                             break;
                         }
                     }
@@ -158,7 +158,7 @@ namespace velveTo.Extentions
                         {
                             memBookmark.status[k] = Enum.Syn_status.Need_New;
                         }
-                        memBookmark.status[1] = Enum.Syn_status.Synchronized;
+                        memBookmark.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         parentMemFolder.bookmarks.Add(memBookmark);
                     }
 
@@ -193,18 +193,18 @@ namespace velveTo.Extentions
         /// <param name="parentMemFolder"></param>
         private static void doUpdateData(Entity.MemPriFolder parentMemFolder)
         {
-            DirectoryInfo folder, tmpfolder;
+            DirectoryInfo folder, oldFolder;
             bool doSub;
 
             foreach (Entity.MemPriFolder memPriSubFolder in parentMemFolder.subFolders)
             {
                 folder = null;
-                tmpfolder = null;
+                oldFolder = null;
                 doSub = true;
 
                 // Acts on slot 1 only and moves it to Synchronized or Deleted, so a second pass
                 // over the same tree changes nothing on disk.
-                switch (memPriSubFolder.status[1])
+                switch (memPriSubFolder.status[(int)Enum.Store_ID.IE])
                 {
                     case Enum.Syn_status.Need_New:
                         // The path is rebuilt from the names in the tree; ensureInFavorites throws
@@ -215,44 +215,44 @@ namespace velveTo.Extentions
                             folder.Create();
                         }
                         memPriSubFolder.IE_fullName = folder.FullName;
-                        memPriSubFolder.status[1] = Enum.Syn_status.Synchronized;
+                        memPriSubFolder.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Update:
                         // A folder never written to IE has no old path and is made at the new one.
-                        tmpfolder = new DirectoryInfo(memPriSubFolder.IE_fullName ?? getDiskFullName(memPriSubFolder));
+                        oldFolder = new DirectoryInfo(memPriSubFolder.IE_fullName ?? getDiskFullName(memPriSubFolder));
                         folder = new DirectoryInfo(getDiskFullName(memPriSubFolder));
                         // If the old directory is gone it is recreated at the new path, but its
                         // contents are not restored.
-                        if (tmpfolder.Exists == false)
+                        if (oldFolder.Exists == false)
                         {
                             folder.Create();
                         }
                         else
                         {
-                            if (folder.FullName != tmpfolder.FullName)
+                            if (folder.FullName != oldFolder.FullName)
                             {
                                 // A rename or reparent becomes a directory move; MoveTo throws if
                                 // the target already exists.
-                                tmpfolder.MoveTo(folder.FullName);
+                                oldFolder.MoveTo(folder.FullName);
                                 rebaseFullNames(memPriSubFolder, memPriSubFolder.IE_fullName + Path.DirectorySeparatorChar, folder.FullName + Path.DirectorySeparatorChar);
                             }
                         }
                         memPriSubFolder.IE_fullName = folder.FullName;
-                        memPriSubFolder.status[1] = Enum.Syn_status.Synchronized;
+                        memPriSubFolder.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Delete:
                         if (memPriSubFolder.IE_fullName != null)
                         {
-                            tmpfolder = new DirectoryInfo(memPriSubFolder.IE_fullName);
-                            if (tmpfolder.Exists == true)
+                            oldFolder = new DirectoryInfo(memPriSubFolder.IE_fullName);
+                            if (oldFolder.Exists == true)
                             {
                                 // Recursive delete, which removes every bookmark under the folder
                                 // from disk.
-                                tmpfolder.Delete(true);
+                                oldFolder.Delete(true);
                             }
                             memPriSubFolder.IE_fullName = null;
                         }
-                        memPriSubFolder.status[1] = Enum.Syn_status.Deleted;
+                        memPriSubFolder.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Deleted;
                         // Children of a deleted folder are skipped. Their own status stays
                         // unchanged even though their files are already gone.
                         doSub = false;
@@ -278,12 +278,12 @@ namespace velveTo.Extentions
                 }
             }
 
-            FileInfo file, tmpfile;
+            FileInfo file, oldFile;
             foreach (Entity.MemBookmark memBookmark in parentMemFolder.bookmarks)
             {
                 file = null;
-                tmpfile = null;
-                switch (memBookmark.status[1])
+                oldFile = null;
+                switch (memBookmark.status[(int)Enum.Store_ID.IE])
                 {
                     case Enum.Syn_status.Need_New:
                         file = new FileInfo(getDiskFullName(memBookmark));
@@ -296,13 +296,13 @@ namespace velveTo.Extentions
                         // Writes only the URL key; the file name carries the bookmark's name.
                         Helper.APIWrapper.WritePrivateProfileString("InternetShortcut", "URL", memBookmark._data.url, file.FullName);
                         memBookmark.IE_fullName = file.FullName;
-                        memBookmark.status[1] = Enum.Syn_status.Synchronized;
+                        memBookmark.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Update:
                         // A bookmark never written to IE has no old path and is made at the new one.
-                        tmpfile = new FileInfo(memBookmark.IE_fullName ?? getDiskFullName(memBookmark));
+                        oldFile = new FileInfo(memBookmark.IE_fullName ?? getDiskFullName(memBookmark));
                         file = new FileInfo(getDiskFullName(memBookmark));
-                        if (tmpfile.Exists == false)
+                        if (oldFile.Exists == false)
                         {
                             FileStream fs = file.Create();
                             fs.Close();
@@ -311,27 +311,27 @@ namespace velveTo.Extentions
                         {
                             // A renamed bookmark moves its file first, then the URL is rewritten
                             // at the new path.
-                            if (tmpfile.FullName != file.FullName)
+                            if (oldFile.FullName != file.FullName)
                             {
-                                tmpfile.MoveTo(file.FullName);
+                                oldFile.MoveTo(file.FullName);
                             }
                         }
                         Helper.APIWrapper.WritePrivateProfileString("InternetShortcut", "URL", memBookmark._data.url, file.FullName);
                         memBookmark.IE_fullName = file.FullName;
-                        memBookmark.status[1] = Enum.Syn_status.Synchronized;
+                        memBookmark.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Synchronized;
                         break;
                     case Enum.Syn_status.Need_Delete:
                         if (memBookmark.IE_fullName != null)
                         {
-                            tmpfile = new FileInfo(memBookmark.IE_fullName);
-                            if (tmpfile.Exists == true)
+                            oldFile = new FileInfo(memBookmark.IE_fullName);
+                            if (oldFile.Exists == true)
                             {
-                                tmpfile.Delete();
+                                oldFile.Delete();
                             }
                         }
                         // Cleared in every case, even when no file was recorded.
                         memBookmark.IE_fullName = null;
-                        memBookmark.status[1] = Enum.Syn_status.Deleted;
+                        memBookmark.status[(int)Enum.Store_ID.IE] = Enum.Syn_status.Deleted;
 
                         break;
                     case Enum.Syn_status.Synchronized:
@@ -386,16 +386,16 @@ namespace velveTo.Extentions
 
             // Both keys must already exist; OpenSubKey returns null otherwise, and the SetValue
             // calls then throw. Writing under ClassesRoot usually needs elevated rights.
-            RegistryKey regkey1 = Registry.ClassesRoot.OpenSubKey("HTTP\\shell\\open\\command", true);
-            RegistryKey regkey2 = Registry.ClassesRoot.OpenSubKey("HTTP\\shell\\open\\ddeexec\\Application", true);
+            RegistryKey commandKey = Registry.ClassesRoot.OpenSubKey("HTTP\\shell\\open\\command", true);
+            RegistryKey ddeApplicationKey = Registry.ClassesRoot.OpenSubKey("HTTP\\shell\\open\\ddeexec\\Application", true);
 
             // The path is quoted because it normally sits under "Program Files", which contains a
             // space.
-            regkey1.SetValue(null, "\"" + Configuration.IEExePath + "\" -nohome");
-            regkey2.SetValue(null, "IExplore");
+            commandKey.SetValue(null, "\"" + Configuration.IEExePath + "\" -nohome");
+            ddeApplicationKey.SetValue(null, "IExplore");
 
-            regkey1.Close();
-            regkey2.Close();
+            commandKey.Close();
+            ddeApplicationKey.Close();
         }
 
         /// <summary>

@@ -302,7 +302,7 @@ namespace velveTo.Extentions
                 return;//没有变化直接返回
             }
             bookmark._data.share = share_status;
-            bookmark.status[0] = ConstValue.newStatsAfterUIModify(bookmark.status[0]);
+            bookmark.status[(int)Store_ID.Remote] = ConstValue.newStatsAfterUIModify(bookmark.status[(int)Store_ID.Remote]);
             return;
         }
 

@@ -20,8 +20,7 @@ namespace velveTo.Extentions
             // A failure reaches the caller, which tells the user.
             try
             {
-                PrivateFolder pfFolder = Program.getProxy().getAllBookmarksOfCurrentUser(Program.key);
-                doLoadData(pfFolder, memPriFolderRoot);
+                doLoadData(Program.getProxy().getAllBookmarksOfCurrentUser(Program.key), memPriFolderRoot);
             }
             finally
             {
@@ -52,7 +51,7 @@ namespace velveTo.Extentions
                         memPriFolder.data.id = folder.id;
                         memPriFolder.data.pid = folder.pid;
                         memPriFolder.data.remark = folder.remark;
-                        memPriFolder.status[0] = Syn_status.Synchronized;
+                        memPriFolder.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                         break;
                     }
                 }
@@ -66,7 +65,7 @@ namespace velveTo.Extentions
                     {
                         memPriFolder.status[i] = Syn_status.Need_New;
                     }
-                    memPriFolder.status[0] = Syn_status.Synchronized;
+                    memPriFolder.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                 }
 
                 count_folder++;
@@ -88,7 +87,7 @@ namespace velveTo.Extentions
                         memBookmark._data.id = bookmark.id;
                         memBookmark._data.remark = bookmark.remark;
                         memBookmark._data.share = bookmark.share;
-                        memBookmark.status[0] = Syn_status.Synchronized;
+                        memBookmark.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                         break;
                     }
                 }
@@ -104,7 +103,7 @@ namespace velveTo.Extentions
                     }
 
                     // when load from local or when load from remote, this flag will be set "synchronized"
-                    memBookmark.status[0] = Syn_status.Synchronized;
+                    memBookmark.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                 }
 
                 count_bookmark++;
@@ -130,8 +129,8 @@ namespace velveTo.Extentions
                 }
                 else
                 {
-                    bool notDealChildren = true;
-                    switch (memPriFolder.status[0])
+                    bool dealChildren = true;
+                    switch (memPriFolder.status[(int)Store_ID.Remote])
                     {
                         case Syn_status.Need_New:
                             // 1. update this folder's pid
@@ -162,7 +161,7 @@ namespace velveTo.Extentions
                                     Helper.Logger.log("RemoteUtil released the mutex");
                                 }
 
-                            memPriFolder.status[0] = Syn_status.Synchronized;
+                            memPriFolder.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                             break;
                         case Syn_status.Need_Update:
                             // 1. update this folder's pid
@@ -178,17 +177,17 @@ namespace velveTo.Extentions
                             // 2. call remote web service to update data; a failure ends the pass
                             Program.getProxy().updatePrivateFolder(memPriFolder.data, Program.key);
 
-                            memPriFolder.status[0] = Syn_status.Synchronized;
+                            memPriFolder.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                             break;
                         case Syn_status.Need_Delete:
                             // call remote web service to delete data; a failure ends the pass
                             Program.getProxy().delPrivateFolder(memPriFolder.data.id, Program.key);
 
-                            memPriFolder.status[0] = Syn_status.Deleted;
-                            notDealChildren = false;
+                            memPriFolder.status[(int)Store_ID.Remote] = Syn_status.Deleted;
+                            dealChildren = false;
                             break;
                         case Syn_status.Deleted:
-                            notDealChildren = false;
+                            dealChildren = false;
                             break;
                         case Syn_status.Synchronized:
                             // do nothing
@@ -199,7 +198,7 @@ namespace velveTo.Extentions
                     Program.frmMain.updateProcessInfo("更新远程收藏夹：" + Public.ConstValue.generateProcessInfo(count_folder, count_bookmark));
 
                     // for delete flag ,it means hole branch nodes are deleted
-                    if (notDealChildren)
+                    if (dealChildren)
                     {
                         // recursion
                         foreach (MemPriFolder folder in memPriFolder.subFolders)
@@ -217,7 +216,7 @@ namespace velveTo.Extentions
             {
                 MemBookmark memBookmark = (MemBookmark)obj;
 
-                switch (memBookmark.status[0])
+                switch (memBookmark.status[(int)Store_ID.Remote])
                 {
                     case Syn_status.Need_New:
                         // 1. update this bookmark's fatherfolderid
@@ -249,7 +248,7 @@ namespace velveTo.Extentions
                             Helper.Logger.log("RemoteUtil released the mutex");
                         }
 
-                        memBookmark.status[0] = Syn_status.Synchronized;
+                        memBookmark.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                         break;
                     case Syn_status.Need_Update:
                         // 1. update this bookmark's fid
@@ -265,13 +264,13 @@ namespace velveTo.Extentions
                         // 2. call remote web service to update data; a failure ends the pass
                         Program.getProxy().updateBookmark(memBookmark._data, Program.key);
 
-                        memBookmark.status[0] = Syn_status.Synchronized;
+                        memBookmark.status[(int)Store_ID.Remote] = Syn_status.Synchronized;
                         break;
                     case Syn_status.Need_Delete:
                         // call remote web service to delete data; a failure ends the pass
                         Program.getProxy().delBookmark(memBookmark._data.id, Program.key);
 
-                        memBookmark.status[0] = Syn_status.Deleted;
+                        memBookmark.status[(int)Store_ID.Remote] = Syn_status.Deleted;
                         break;
                     case Syn_status.Synchronized:
                         // do nothing
