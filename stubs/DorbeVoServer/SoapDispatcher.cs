@@ -80,16 +80,16 @@ namespace DorbeVoServer
                 object[] result;
                 lock (_service)
                 {
-                    object r;
+                    object returned;
                     try
                     {
-                        r = op.method.Invoke(_service, args);
+                        returned = op.method.Invoke(_service, args);
                     }
                     catch (TargetInvocationException tie)
                     {
                         throw tie.InnerException;
                     }
-                    result = op.method.ReturnType == typeof(void) ? new object[0] : new object[] { r };
+                    result = op.method.ReturnType == typeof(void) ? new object[0] : new object[] { returned };
                     isFault = false;
                     return Envelope(w => op.response.Serialize(w, result));
                 }

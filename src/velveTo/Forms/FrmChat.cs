@@ -89,8 +89,8 @@ namespace velveTo.Forms
 
             // lastSendTime starts at construction, so a send within min_msg_interval seconds of
             // opening the window is also refused.
-            TimeSpan s = DateTime.Now - lastSendTime;
-            if (s.TotalSeconds < ConstValue.min_msg_interval)
+            TimeSpan sinceLastSend = DateTime.Now - lastSendTime;
+            if (sinceLastSend.TotalSeconds < ConstValue.min_msg_interval)
             {
                 // Moving the caret to the end makes the colour and indent that follow apply only
                 // to the appended line.
@@ -108,7 +108,7 @@ namespace velveTo.Forms
             obbeRa.Message msg = new obbeRa.Message();
             msg.sender_id = Program.currentUser.id;
             msg.target_id = _chater.id;
-            msg.type = 4;
+            msg.type = (int)Message_Type.User_message;
             msg.create_time = DateTime.Now;
             msg.content = this.txt_msg.Text.Trim();
 
@@ -126,8 +126,7 @@ namespace velveTo.Forms
             }
 
             this.txt_history.SelectionStart = this.txt_history.TextLength;
-            Font f = new System.Drawing.Font("NSimSun", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
-            this.txt_history.Font = f;
+            this.txt_history.Font = new System.Drawing.Font("NSimSun", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
             this.txt_history.SelectionColor = Color.FromArgb(0, 128, 64);
             this.txt_history.SelectionIndent = 5;
             // The heading uses msg.create_time, so it shows the same time as the message that was

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using velveTo.Entities;
+using velveTo.Enum;
 using obbeRa;
 using Message = obbeRa.Message;
 
@@ -97,7 +98,7 @@ namespace velveTo.Forms
             Message msg = new Message();
             msg.sender_id = Program.currentUser.id;
             msg.target_id = m_foundUser.id;
-            msg.type = 1;
+            msg.type = (int)Message_Type.Apply_add_friend;
             msg.create_time = DateTime.Now;
             msg.content = txt_request.Text.Trim() + "|" + group.id;
             try

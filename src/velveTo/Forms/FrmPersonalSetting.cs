@@ -329,8 +329,8 @@ namespace velveTo.Forms
 
         private void ll_changePasswd_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            FrmChangePassword password = new FrmChangePassword();
-            password.ShowDialog(this);
+            FrmChangePassword frm = new FrmChangePassword();
+            frm.ShowDialog(this);
         }
 
         /// <summary>
