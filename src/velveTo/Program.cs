@@ -62,20 +62,20 @@ namespace velveTo
             }
             try
             {
-                OnlineCheck_Result r = getProxy().currentUserStatus(key);
-                Logger.log("keeplogin: " + r);
-                if (r == OnlineCheck_Result.OnLineButOtherSite)
+                OnlineCheck_Result onlineStatus = getProxy().currentUserStatus(key);
+                Logger.log("keeplogin: " + onlineStatus);
+                if (onlineStatus == OnlineCheck_Result.OnLineButOtherSite)
                 {
                     frmMain.forcedDisconnect(DisconnectReason.OtherSiteLogin);
                 }
-                else if (r == OnlineCheck_Result.OffLine)
+                else if (onlineStatus == OnlineCheck_Result.OffLine)
                 {
                     string newKey = DateTime.Now.ToFileTime().ToString();
-                    User u = getProxy().login(currentUser.name, currentUser.passwd, Configuration.getClientVersion(), Configuration.getServerVersion(), newKey);
-                    if (u != null)
+                    User user = getProxy().login(currentUser.name, currentUser.passwd, Configuration.getClientVersion(), Configuration.getServerVersion(), newKey);
+                    if (user != null)
                     {
                         key = newKey;
-                        currentUser = u;
+                        currentUser = user;
                     }
                 }
             }

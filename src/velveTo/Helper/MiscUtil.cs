@@ -38,7 +38,7 @@ namespace velveTo.Helper
         {
             if (rssItemNode == null)
                 return null;
-            string html = @"<html>
+            return @"<html>
                     <head>
                         <meta http-equiv='Content-Type' content='text/html; charset=UTF-8 '>
                         <title></title>
@@ -159,7 +159,6 @@ namespace velveTo.Helper
                         </table>
                     </body>
                 </html>";
-            return html;
         }
 
         static public void playSound(string filename)

@@ -215,8 +215,7 @@ namespace velveTo.Public
         private static FileInfo getConfigFile()
         {
             string path = Application.StartupPath + "\\" + ConstValue.CONFIG_FILE;
-            FileInfo fi = new FileInfo(path);
-            return fi;
+            return new FileInfo(path);
         }
         /// <summary>
         /// 从配置文件中加载配置
@@ -329,17 +328,17 @@ namespace velveTo.Public
             if (tmp.ToString().Trim() != null)
             {
                 FFExePath = tmp.ToString().Trim();
-                FileInfo tmpfi = null;
+                FileInfo exeFile = null;
                 try
                 {
-                    tmpfi = new FileInfo(FFExePath);
+                    exeFile = new FileInfo(FFExePath);
                 }
                 catch (Exception)
                 {
                 }
                 // An empty or invalid stored path falls back to the Firefox path found in the
                 // registry.
-                if (tmpfi == null || tmpfi.Exists == false)
+                if (exeFile == null || exeFile.Exists == false)
                 {
                     FFExePath = FirefoxUtil.getExePathFromRegister();
                 }
@@ -349,16 +348,16 @@ namespace velveTo.Public
             if (tmp.ToString().Trim() != null)
             {
                 chromeExePath = tmp.ToString().Trim();
-                FileInfo tmpfi = null;
+                FileInfo exeFile = null;
                 try
                 {
-                    tmpfi = new FileInfo(chromeExePath);
+                    exeFile = new FileInfo(chromeExePath);
                 }
                 catch (Exception)
                 {
                     chromeExePath = null;
                 }
-                if (tmpfi == null || tmpfi.Exists == false)
+                if (exeFile == null || exeFile.Exists == false)
                 {
                     chromeExePath = ChromeUtil.getExePathForSystem();
                 }

@@ -199,19 +199,19 @@ namespace velveTo.Public
             List<int> availStoreIDs = new List<int>();
             if (Configuration.useIE)
             {
-                availStoreIDs.Add(1);
+                availStoreIDs.Add((int)Store_ID.IE);
             }
             if (Configuration.useFirefox)
             {
-                availStoreIDs.Add(2);
+                availStoreIDs.Add((int)Store_ID.Firefox);
             }
             if (Configuration.useChrome)
             {
-                availStoreIDs.Add(3);
+                availStoreIDs.Add((int)Store_ID.Chrome);
             }
             if (!velveTo.Program.frmMain.m_isOffLineUse && Configuration.useRemote)
             {
-                availStoreIDs.Add(0);
+                availStoreIDs.Add((int)Store_ID.Remote);
             }
 
             if (obj.GetType() == typeof(MemPriFolder))

@@ -20,8 +20,8 @@ namespace velveTo.Threads
             Helper.Logger.log("Thread_loadFriendSharedBookmarks locked the mutex");
             try
             {
-                Bookmark[] toReturn_book = Program.getProxy().getSharedBookmarksOfUser(_friend_id, Program.key);
-                Program.frmMain.refreshFriendSharedBookmarks(toReturn_book);
+                Bookmark[] bookmarks = Program.getProxy().getSharedBookmarksOfUser(_friend_id, Program.key);
+                Program.frmMain.refreshFriendSharedBookmarks(bookmarks);
             }
             catch (System.Exception e)
             {

@@ -22,8 +22,8 @@ namespace velveTo.Threads
             {
                 // The range bounds come from the caller, and the end is the last day of the month
                 // at midnight; the server counts that whole day.
-                Topic[] toReturn = Program.getProxy().getTopicsByTime(_userID, _begin, _end, Program.key);
-                Program.frmMain.refreshFriendTopics(toReturn);
+                Topic[] topics = Program.getProxy().getTopicsByTime(_userID, _begin, _end, Program.key);
+                Program.frmMain.refreshFriendTopics(topics);
             }
             catch (System.Exception)
             {

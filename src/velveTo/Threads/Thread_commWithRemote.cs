@@ -29,7 +29,6 @@ namespace velveTo.Threads
                     if (msgs != null)
                     {
                         bool isNew,alreadyInQueue;
-                        LocalMessage m;
                         foreach (obbeRa.Message msg in msgs)
                         {
                             isNew = false;
@@ -44,9 +43,9 @@ namespace velveTo.Threads
                                 alreadyInQueue = false;
                                 lock (Program._messageManager._msgs)
                                 {
-                                    foreach (LocalMessage tmp in Program._messageManager._msgs)
+                                    foreach (LocalMessage queued in Program._messageManager._msgs)
                                     {
-                                        if (msg.id == tmp._msg.id)
+                                        if (msg.id == queued._msg.id)
                                         {
                                             alreadyInQueue = true;
                                             break;
@@ -54,10 +53,8 @@ namespace velveTo.Threads
                                     }
                                     if (alreadyInQueue == false)
                                     {
-                                        m = new LocalMessage(msg);
-
                                         // Added under the same lock as the duplicate check.
-                                        Program._messageManager._msgs.Add(m);
+                                        Program._messageManager._msgs.Add(new LocalMessage(msg));
                                     }
                                 }
                             }

@@ -47,9 +47,9 @@ namespace velveTo.Threads
                         Program.frmMain.setListViewItemText(_tagItem, velveTo.Public.ConstValue.allNoteWithoutTag + "(" + notes.Length + ")");
                     }
                 }
-                catch(Exception ne)
+                catch(Exception ex)
                 {                    
-                    velveTo.Helper.Logger.log("exception: " + ne.Message);
+                    velveTo.Helper.Logger.log("exception: " + ex.Message);
                 }
                 // The inner catch makes sure the mutex is released even when the remote call
                 // fails.

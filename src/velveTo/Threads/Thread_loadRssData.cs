@@ -36,7 +36,7 @@ namespace velveTo.Threads {
                 MemRss mRss = new MemRss(rss.id);
                 mRss.loadFromLocal();
 
-                XmlElement e = mRss._xmldoc.DocumentElement;
+                XmlElement savedChannel = mRss._xmldoc.DocumentElement;
 
                 // The saved copy is shown first so the list is filled before the network fetch
                 // finishes.
@@ -44,92 +44,84 @@ namespace velveTo.Threads {
 
                 bool hasUpdated = false;
 
-                XmlDocument doc1 = new XmlDocument();
+                XmlDocument feedDoc = new XmlDocument();
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // Ignoring the DTD lets feeds that declare one load without DTD processing.
                 settings.DtdProcessing = DtdProcessing.Ignore;
                 using (XmlReader reader = XmlReader.Create(rss.url, settings)) {
-                    doc1.Load(reader);
+                    feedDoc.Load(reader);
                 }
 
-                XmlNamespaceManager nsm = new XmlNamespaceManager(doc1.NameTable);
+                XmlNamespaceManager nsm = new XmlNamespaceManager(feedDoc.NameTable);
                 // For this host the fs prefix is registered so its source link can be read in
                 // place of the plain link.
                 if (rss.url.ToLower().Contains("feed.feedsky.com")) {
                     nsm.AddNamespace("fs", "http://www.feedsky.com/namespace/feed");
                 }
 
-                XmlElement d = doc1.DocumentElement;
+                XmlElement feedRoot = feedDoc.DocumentElement;
 
-                XmlNode channelNode = doc1.SelectSingleNode("rss").SelectSingleNode("channel");
+                XmlNode channelNode = feedDoc.SelectSingleNode("rss").SelectSingleNode("channel");
                 string channelTitle = XmlUtil.getNodeValue(channelNode, "title");
-                e.SetAttribute("title", channelTitle);
+                savedChannel.SetAttribute("title", channelTitle);
 
-                XmlNodeList l = d.SelectNodes("/rss/channel/item");
+                XmlNodeList feedItems = feedRoot.SelectNodes("/rss/channel/item");
 
                 // Walks items from last to first; because each new item is inserted as the first
                 // child, the saved list ends up in the same order as the feed.
-                for (int i = l.Count - 1; i >= 0; i--) {
-                    XmlNode d1 = l[i];
+                for (int i = feedItems.Count - 1; i >= 0; i--) {
+                    XmlNode feedItem = feedItems[i];
 
-                    DateTime pubDate = XmlUtil.getNodeValueAsDateTime(d1, "pubDate");
+                    DateTime pubDate = XmlUtil.getNodeValueAsDateTime(feedItem, "pubDate");
                     // lastUpdateTime stays at DateTime.MinValue, so every item passes this check;
                     // duplicates are caught by the title comparison below.
                     if (pubDate.CompareTo(lastUpdateTime) > 0) {
-                        XmlNodeList l1 = e.ChildNodes;
+                        XmlNodeList savedItems = savedChannel.ChildNodes;
 
                         bool exist = false;
-                        foreach (XmlNode d2 in l1) {
-                            string value1 = XmlUtil.getNodeValue(d1, "title");
-                            string value2 = XmlUtil.getNodeValue(d2, "title");
+                        foreach (XmlNode savedItem in savedItems) {
+                            string feedTitle = XmlUtil.getNodeValue(feedItem, "title");
+                            string savedTitle = XmlUtil.getNodeValue(savedItem, "title");
                             // Items are matched on title alone, so a new item with the same title
                             // as a saved one is skipped.
-                            if (value1 == value2) {
+                            if (feedTitle == savedTitle) {
                                 exist = true;
                                 break;
                             }
                         }
 
                         if (!exist) {
-                            XmlNode e1 = mRss._xmldoc.CreateElement("item");
-                            e.InsertAfter(e1, null);
+                            XmlNode newItem = mRss._xmldoc.CreateElement("item");
+                            savedChannel.InsertAfter(newItem, null);
 
-                            XmlElement e2 = XmlUtil.createXmlElement(mRss._xmldoc, "title", XmlUtil.getNodeValue(d1, "title"));
-                            e1.AppendChild(e2);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "title", XmlUtil.getNodeValue(feedItem, "title")));
 
                             string link = null;
                             if (rss.url.ToLower().Contains("feed.feedsky.com")) {
-                                link = XmlUtil.getNodeValue(d1, "fs:srclink", nsm);
+                                link = XmlUtil.getNodeValue(feedItem, "fs:srclink", nsm);
                             }
                             if (link == null) {
-                                link = XmlUtil.getNodeValue(d1, "link");
+                                link = XmlUtil.getNodeValue(feedItem, "link");
                             }
                             // An item without a link keeps none.
                             if (link != null && !link.ToLower().StartsWith("http")) {
                                 link = "http://" + link;
                             }
 
-                            XmlElement e3 = XmlUtil.createXmlElement(mRss._xmldoc, "link", link);
-                            e1.AppendChild(e3);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "link", link));
 
-                            XmlElement e4 = XmlUtil.createXmlElement(mRss._xmldoc, "author", XmlUtil.getNodeValue(d1, "author"));
-                            e1.AppendChild(e4);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "author", XmlUtil.getNodeValue(feedItem, "author")));
 
-                            XmlElement e5 = XmlUtil.createXmlElement(mRss._xmldoc, "category", XmlUtil.getNodeValue(d1, "category"));
-                            e1.AppendChild(e5);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "category", XmlUtil.getNodeValue(feedItem, "category")));
 
-                            XmlElement e6 = XmlUtil.createXmlElement(mRss._xmldoc, "pubDate", XmlUtil.getNodeValue(d1, "pubDate"));
-                            e1.AppendChild(e6);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "pubDate", XmlUtil.getNodeValue(feedItem, "pubDate")));
 
-                            XmlElement e7 = XmlUtil.createXmlElement(mRss._xmldoc, "description", XmlUtil.getNodeValue(d1, "description"));
-                            e1.AppendChild(e7);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "description", XmlUtil.getNodeValue(feedItem, "description")));
 
                             // New items start unlocked and unopened.
-                            XmlElement e8 = XmlUtil.createXmlElement(mRss._xmldoc, "locked", "False");
-                            e1.AppendChild(e8);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "locked", "False"));
 
-                            XmlElement e9 = XmlUtil.createXmlElement(mRss._xmldoc, "opened", "False");
-                            e1.AppendChild(e9);
+                            newItem.AppendChild(XmlUtil.createXmlElement(mRss._xmldoc, "opened", "False"));
 
                             if (!hasUpdated) {
                                 hasUpdated = true;
@@ -141,11 +133,11 @@ namespace velveTo.Threads {
                 {
                     // Example: with 120 saved items and a limit of 100, the 20 items nearest the
                     // end that are not locked are removed.
-                    int overflowNumber = e.ChildNodes.Count - Configuration.Max_RssItemsToSave;
+                    int overflowNumber = savedChannel.ChildNodes.Count - Configuration.Max_RssItemsToSave;
 
-                    for (int i = e.ChildNodes.Count - 1; i >= 0 && overflowNumber > 0; i--) {
-                        if (!XmlUtil.getNodeValueAsBoolean(e.ChildNodes[i], "locked")) {
-                            e.RemoveChild(e.ChildNodes[i]);
+                    for (int i = savedChannel.ChildNodes.Count - 1; i >= 0 && overflowNumber > 0; i--) {
+                        if (!XmlUtil.getNodeValueAsBoolean(savedChannel.ChildNodes[i], "locked")) {
+                            savedChannel.RemoveChild(savedChannel.ChildNodes[i]);
                             overflowNumber--;
 
                             if (!hasUpdated) {

@@ -16,8 +16,8 @@ namespace velveTo.Threads {
         /// show-all menu.
         /// </summary>
         public void load() {
-            MethodInvoker method2 = new MethodInvoker(Program.frmMain.showProcessDlg);
-            Program.frmMain.BeginInvoke(method2);
+            MethodInvoker invoker = new MethodInvoker(Program.frmMain.showProcessDlg);
+            Program.frmMain.BeginInvoke(invoker);
 
             // The lock keeps other users of the folder root out while it is being filled.
             lock (Program.frmMain._memPriFoldersRoot) {
@@ -43,8 +43,8 @@ namespace velveTo.Threads {
         /// data.
         /// </summary>
         public void update() {
-            MethodInvoker method2 = new MethodInvoker(Program.frmMain.showProcessDlg);
-            Program.frmMain.BeginInvoke(method2);
+            MethodInvoker invoker = new MethodInvoker(Program.frmMain.showProcessDlg);
+            Program.frmMain.BeginInvoke(invoker);
 
             lock (Program.frmMain._memPriFoldersRoot) {
                 try {

@@ -4,6 +4,7 @@ using velveTo.MemEntity;
 using velveTo.Helper;
 using velveTo.Forms;
 using velveTo.Public;
+using velveTo.Enum;
 
 namespace velveTo.Threads
 {
@@ -39,7 +40,7 @@ namespace velveTo.Threads
                         {
                             // Only type 4 messages are delivered here, and only when a chat window
                             // for the sender is already open; all others stay queued.
-                            if (lm._msg.type == 4)
+                            if (lm._msg.type == (int)Message_Type.User_message)
                             {
                                 FrmChat chatForm = Program.frmMain.findChatForm(lm._msg.sender_id);
 
@@ -54,7 +55,7 @@ namespace velveTo.Threads
                                         // local delivery still counts.
                                         Program.getProxy().delMessageAsync(lm._msg.id, Program.key);
                                     }
-                                    catch (Exception eee)
+                                    catch (Exception ex)
                                     {
                                         Console.WriteLine("删除服务器消息失败，可能会导致消息重复接收");
                                     }
@@ -77,7 +78,7 @@ namespace velveTo.Threads
                             }
                         }
                     }
-                    catch (Exception ee)
+                    catch (Exception ex)
                     {
 
                     }
@@ -118,7 +119,7 @@ namespace velveTo.Threads
                         Program.frmMain.setBlinkIcon(false, true);
                     }
                 }
-                catch (Exception e1)
+                catch (Exception ex)
                 {
                 }
                 //Sleep一段时间，让出processor
