@@ -20,7 +20,7 @@ using Xunit;
 
 namespace velveTo.Tests
 {
-    // Jobs 4-6. Firefox/Chrome profiles live in a temp folder that XDG_CONFIG_HOME / XDG_DATA_HOME
+    // Firefox/Chrome profiles live in a temp folder that XDG_CONFIG_HOME / XDG_DATA_HOME
     // (Mono's ApplicationData / LocalApplicationData) point at.
     [Collection("server")]
     public class BookmarkTests : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace velveTo.Tests
 {
-    /// <summary>Job 8, notes: each test works the main window's handlers against the server replacement.</summary>
+    /// <summary>Notes: each test works the main window's handlers against the server replacement.</summary>
     [Collection("server")]
     public class NotesTests
     {
