@@ -14,7 +14,7 @@ using Message = obbeRa.Message;
 namespace velveTo.Tests
 {
     /// <summary>
-    /// Friends and chat (jobs 10 and 11): the program's user runs FrmMain with its poll; the other
+    /// Friends and chat: the program's user runs FrmMain with its poll; the other
     /// users are driven through the proxy with their own keys, as another program would.
     /// </summary>
     [Collection("server")]
@@ -211,7 +211,7 @@ namespace velveTo.Tests
                 ServerFixture.PumpUntil(() => friendNode(frm, o.id) != null);
                 // A friend listed twice (added again before a refresh) must not stop the status poll.
                 Program._bufferManager.friendInfos.Add((FriendInfo)friendNode(frm, f.id).Tag);
-                DateTime passed = DateTime.Now.AddMilliseconds(ConstValue.CommReomte_Interval + 500);
+                DateTime passed = DateTime.Now.AddMilliseconds(ConstValue.CommRemote_Interval + 500);
                 ServerFixture.PumpUntil(() => DateTime.Now > passed);
                 friendNode(frm, f.id).ImageIndex = 2;
                 ServerFixture.PumpUntil(() => friendNode(frm, f.id).ImageIndex == 1);
@@ -352,7 +352,7 @@ namespace velveTo.Tests
                 ServerFixture.PumpUntil(() => Program._messageManager._msgs.Count == 1 && blinking(frm));
                 send(kT, r.id, 4, "second one");
                 send(kT, r.id, 4, "third one");
-                System.Threading.Thread.Sleep(ConstValue.CommReomte_Interval * 2);
+                System.Threading.Thread.Sleep(ConstValue.CommRemote_Interval * 2);
                 Application.DoEvents();
                 Assert.Equal(3, Program._messageManager._msgs.Count);
                 Assert.True(blinking(frm));

@@ -317,7 +317,7 @@ namespace velveTo.Tests
                 ServerFixture.PumpUntil(() => DateTime.Now > settle);
                 // Not pumping: the poll's next round holds mutexCallRemote while it waits for the
                 // window (updateFriendIcon) when the threads are stopped.
-                Thread.Sleep(ConstValue.CommReomte_Interval + 1000);
+                Thread.Sleep(ConstValue.CommRemote_Interval + 1000);
                 frm.stopAllThread();
                 ServerFixture.PumpUntil(() => !poll.IsAlive, 5);
                 Assert.False(poll.IsAlive);

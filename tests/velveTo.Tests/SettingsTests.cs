@@ -173,7 +173,7 @@ namespace velveTo.Tests
             F<CheckBox>(dlg, "cb_useHotKey").Checked = false;
             F<Button>(dlg, "btnOK").PerformClick();
             Assert.Equal(DialogResult.OK, dlg.DialogResult);
-            Configuration.savetLastUser();
+            Configuration.saveLastUser();
 
             // Next start: everything read back from the file.
             Configuration.myDefaultBrowser = Browser_type.IE;

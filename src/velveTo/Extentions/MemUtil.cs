@@ -151,7 +151,7 @@ namespace velveTo.Extentions
             // expected to throw here.
             for (int i = 0; i < ConstValue.STORE_COUNT; i++)
             {
-                folder.status[i] = ConstValue.newStatsAfterUIMove(folder.status[i]);//当需要修改时移动书签为修改状态
+                folder.status[i] = ConstValue.newStatusAfterUIMove(folder.status[i]);//当需要修改时移动书签为修改状态
             }
         }
 
@@ -186,7 +186,7 @@ namespace velveTo.Extentions
 
             for (int i = 0; i < ConstValue.STORE_COUNT; i++)
             {
-                bookmark.status[i] = ConstValue.newStatsAfterUIMove(bookmark.status[i]);//当需要修改时移动书签为修改状态
+                bookmark.status[i] = ConstValue.newStatusAfterUIMove(bookmark.status[i]);//当需要修改时移动书签为修改状态
             }
         }
 
@@ -228,7 +228,7 @@ namespace velveTo.Extentions
                 {
                     // The returned status is discarded. The call is made only so that a disallowed
                     // transition throws before anything is changed.
-                    ConstValue.newStatsAfterUIMove(status[i]);//测试是否允许移动
+                    ConstValue.newStatusAfterUIMove(status[i]);//测试是否允许移动
                 }
             }
             catch (Exception e)
@@ -248,7 +248,7 @@ namespace velveTo.Extentions
             {
                 for (int i = 0; i < ConstValue.STORE_COUNT; i++)
                 {
-                    ConstValue.newStatsAfterUIModify(status[i]);//测试是否允许修改
+                    ConstValue.newStatusAfterUIModify(status[i]);//测试是否允许修改
                 }
             }
             catch (Exception e)
@@ -289,7 +289,7 @@ namespace velveTo.Extentions
             }
             for (int i = 0; i < ConstValue.STORE_COUNT; i++)
             {
-                folder.status[i] = ConstValue.newStatsAfterUIModify(folder.status[i]);//当需要修改时移动书签为修改状态
+                folder.status[i] = ConstValue.newStatusAfterUIModify(folder.status[i]);//当需要修改时移动书签为修改状态
             }
         }
 
@@ -302,7 +302,7 @@ namespace velveTo.Extentions
                 return;//没有变化直接返回
             }
             bookmark._data.share = share_status;
-            bookmark.status[(int)Store_ID.Remote] = ConstValue.newStatsAfterUIModify(bookmark.status[(int)Store_ID.Remote]);
+            bookmark.status[(int)Store_ID.Remote] = ConstValue.newStatusAfterUIModify(bookmark.status[(int)Store_ID.Remote]);
             return;
         }
 
@@ -338,7 +338,7 @@ namespace velveTo.Extentions
             bookmark._data.remark = new_remark;
             for (int i = 0; i < ConstValue.STORE_COUNT; i++)
             {
-                bookmark.status[i] = ConstValue.newStatsAfterUIModify(bookmark.status[i]);//当需要修改时移动书签为修改状态
+                bookmark.status[i] = ConstValue.newStatusAfterUIModify(bookmark.status[i]);//当需要修改时移动书签为修改状态
             }
         }
 

@@ -86,7 +86,7 @@ namespace velveTo.Forms
 
             Program.key = key;
             Program.currentUser = user;
-            Configuration.savetLastUser();
+            Configuration.saveLastUser();
             m_isOffLineUse = false;
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -561,7 +561,7 @@ namespace velveTo.Public
         /// <summary>
         /// 保存最后一次登录的用户名到配置文件
         /// </summary>
-        public static void savetLastUser()
+        public static void saveLastUser()
         {
             FileInfo f = getConfigFile();
             if (f.Exists == false)

@@ -72,7 +72,7 @@ namespace velveTo.Public
 
 
 
-        public static int CommReomte_Interval = 3000; //3000ms
+        public static int CommRemote_Interval = 3000; //3000ms
         public static int ProcessLocalMsg_Interval = 1000; //1000ms
         public static int IconBlink_Interval = 300; //300ms
 
@@ -113,7 +113,7 @@ namespace velveTo.Public
         #endregion
 
         #region about UI feedback
-        public static System.Drawing.Color getColorByStauts(Syn_status status)
+        public static System.Drawing.Color getColorByStatus(Syn_status status)
         {
             switch (status)
             {
@@ -130,7 +130,7 @@ namespace velveTo.Public
             }
         }
 
-        public static Syn_status newStatsAfterUIModify(Syn_status oldStatus)
+        public static Syn_status newStatusAfterUIModify(Syn_status oldStatus)
         {
             switch (oldStatus)
             {
@@ -149,7 +149,7 @@ namespace velveTo.Public
             }
         }
 
-        public static Syn_status newStatsAfterUIMove(Syn_status oldStatus)
+        public static Syn_status newStatusAfterUIMove(Syn_status oldStatus)
         {
             switch (oldStatus)
             {

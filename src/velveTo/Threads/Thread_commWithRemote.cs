@@ -10,7 +10,7 @@ namespace velveTo.Threads
 {
     /// <summary>
     /// Background poll loop. It holds mutexCallRemote while it makes remote calls, then sleeps for
-    /// CommReomte_Interval.
+    /// CommRemote_Interval.
     /// </summary>
     class Thread_commWithRemote
     {
@@ -92,7 +92,7 @@ namespace velveTo.Threads
                 }
                 Program.mutexCallRemote.ReleaseMutex();
                 Logger.log("Thread_commWithRemote released the mutex");
-                Thread.Sleep(Public.ConstValue.CommReomte_Interval);
+                Thread.Sleep(Public.ConstValue.CommRemote_Interval);
             }
         }
     }
