@@ -40,26 +40,34 @@ namespace velveTo.Forms
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                RssGroup rssGroup = new RssGroup();
-                rssGroup.name = frm.m_data;
-                rssGroup.uid = Program.currentUser.id;
-                try
-                {
-                    rssGroup.id = Program.getProxy().addRssGroup(rssGroup, Program.key);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("新建频道组出错：" + ex.Message, "提示");
-                    return;
-                }
-
-                TreeNode privateNode = tv_rss.Nodes[0];
-                TreeNode newNode = new TreeNode(rssGroup.name);
-                newNode.ImageIndex = 9;
-                newNode.SelectedImageIndex = 9;
-                newNode.Tag = rssGroup;
-                privateNode.Nodes.Add(newNode);
+                addPrivateRssGroup(frm.m_data);
             }
+        }
+        /// <summary>
+        /// 在“我的频道”下新建名为name的频道组；服务器不接受时提示出错并返回null
+        /// </summary>
+        private TreeNode addPrivateRssGroup(string name)
+        {
+            RssGroup rssGroup = new RssGroup();
+            rssGroup.name = name;
+            rssGroup.uid = Program.currentUser.id;
+            try
+            {
+                rssGroup.id = Program.getProxy().addRssGroup(rssGroup, Program.key);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("新建频道组出错：" + ex.Message, "提示");
+                return null;
+            }
+
+            TreeNode privateNode = tv_rss.Nodes[0];
+            TreeNode newNode = new TreeNode(rssGroup.name);
+            newNode.ImageIndex = 9;
+            newNode.SelectedImageIndex = 9;
+            newNode.Tag = rssGroup;
+            privateNode.Nodes.Add(newNode);
+            return newNode;
         }
         /// <summary>
         /// 判断node节点是否属于私有节点
@@ -91,26 +99,12 @@ namespace velveTo.Forms
             int currentGroup;
             if (privateNode.Nodes.Count == 0)   // 私有域还没有节点
             {
-                RssGroup defaultGroup = new RssGroup();
-                defaultGroup.name = ConstValue.DEFAULT_RSSGROUP_NAME;
-                defaultGroup.uid = Program.currentUser.id;
-                try
+                currentGroupNode = addPrivateRssGroup(ConstValue.DEFAULT_RSSGROUP_NAME);
+                if (currentGroupNode == null)
                 {
-                    defaultGroup.id = Program.getProxy().addRssGroup(defaultGroup, Program.key);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("新建频道组出错：" + ex.Message, "提示");
                     return;
                 }
-
-                TreeNode newNode = new TreeNode(defaultGroup.name);
-                newNode.ImageIndex = 9;
-                newNode.SelectedImageIndex = 9;
-                newNode.Tag = defaultGroup;
-                privateNode.Nodes.Add(newNode);
-                currentGroupNode = newNode;
-                currentGroup = defaultGroup.id;
+                currentGroup = ((RssGroup)currentGroupNode.Tag).id;
             }
             else if (tv_rss.SelectedNode == null
                 || tv_rss.SelectedNode == privateNode
