@@ -368,6 +368,10 @@ namespace velveTo.Forms
             tabControl.ItemSize = new Size(1, 1);
         }
 
+        // The placeholder texts shown for a null remark or status; OK compares against them.
+        private const string RemarkPlaceholder = "nothing here";
+        private const string StatusPlaceholder = "noting here too";
+
         /// <summary>
         /// A null remark or status shows placeholder text; if it is left unchanged, OK keeps the
         /// value null.
@@ -382,7 +386,7 @@ namespace velveTo.Forms
             this.txt_mobile.Text = Program.currentUser.phone;
             if (Program.currentUser.remark == null)
             {
-                this.txt_remark.Text = "nothing here";
+                this.txt_remark.Text = RemarkPlaceholder;
             }
             else
             {
@@ -390,7 +394,7 @@ namespace velveTo.Forms
             }
             if (Program.currentUser.status == null)
             {
-                this.txt_status.Text = "noting here too";
+                this.txt_status.Text = StatusPlaceholder;
             }
             else
             {
@@ -408,11 +412,11 @@ namespace velveTo.Forms
             Program.currentUser.realName = this.txt_realname.Text.Trim();
             Program.currentUser.email = this.txt_email.Text.Trim();
             Program.currentUser.phone = this.txt_mobile.Text.Trim();
-            if (Program.currentUser.remark != null || this.txt_remark.Text != "nothing here")
+            if (Program.currentUser.remark != null || this.txt_remark.Text != RemarkPlaceholder)
             {
                 Program.currentUser.remark = this.txt_remark.Text.Trim();
             }
-            if (Program.currentUser.status != null || this.txt_status.Text != "noting here too")
+            if (Program.currentUser.status != null || this.txt_status.Text != StatusPlaceholder)
             {
                 Program.currentUser.status = this.txt_status.Text.Trim();
             }
